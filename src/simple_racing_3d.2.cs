@@ -478,6 +478,8 @@ public partial class simple_racing_3d : MonoBehaviour
                                     }
                                 if (this.n == 84) if (this.auto_iphone == 0 || this.auto_iphone == 1 && !(this.touch_xo[i] >= 0))
                                     {
+                                        // The paused time stops counting once the race clock runs.
+                                        if (this.tempo_attesa_partenza < 0) this.tempo_blocco += Time.time - this.tempo_blocco2;
                                         this.uscita_menu = 0;
                                         if (this.effetti_disattivo == 0) GetComponent<AudioSource>().PlayOneShot(this.effetti[0]);
                                     }

@@ -371,6 +371,41 @@ public partial class simple_racing_3d : MonoBehaviour
 	/// Key names and loop bounds here must match carica_iphone exactly, or saved data will not be
 	/// found on load.
 	/// </summary>
+	/// <summary>
+	/// Career progression after a win: marks the track as won, opens the first still-locked track
+	/// and car of the era and, once every track of the era is won, the next era with its first two
+	/// tracks and its first car. Each thing opened is queued in codice_sblocco (-1 is an empty
+	/// slot) for the unlock screen.
+	/// </summary>
+	public virtual void controllo_vinto_gara ()
+	{
+		vinto_gara [ 10 + tipo_anni * 10 + numero_livello ] = 1;
+		for (int q = 0; q <= 9; q++) codice_sblocco [ q ] = -1;
+		int coda = 0;
+		int[] da_aprire = new int[ 6 ];
+		int quanti = 0;
+		for (int t = 0; t <= 7; t++) if (sblocco [ 10 + tipo_anni * 10 + t ] == 0) { da_aprire [ quanti++ ] = 10 + tipo_anni * 10 + t; t = 100; }
+		for (int c = 0; c <= 3; c++) if (sblocco [ 70 + tipo_anni * 10 + c ] == 0) { da_aprire [ quanti++ ] = 70 + tipo_anni * 10 + c; c = 100; }
+		int vinte = 0;
+		for (int t = 0; t <= 7; t++) vinte += vinto_gara [ 10 + tipo_anni * 10 + t ];
+		if (vinte == 8 && tipo_anni < 4)
+		{
+			da_aprire [ quanti++ ] = tipo_anni + 1;
+			da_aprire [ quanti++ ] = 20 + tipo_anni * 10;
+			da_aprire [ quanti++ ] = 21 + tipo_anni * 10;
+			da_aprire [ quanti++ ] = 80 + tipo_anni * 10;
+		}
+		for (int q = 0; q < quanti; q++)
+		{
+			if (sblocco [ da_aprire [ q ] ] == 0)
+			{
+				sblocco [ da_aprire [ q ] ] = 1;
+				codice_sblocco [ coda++ ] = da_aprire [ q ];
+				attivato_sblocco = 1;
+			}
+		}
+	}
+	
 	public virtual  void  salva_iphone ()
 	{
 		UnityEngine.PlayerPrefs.SetInt("lingua", lingua);

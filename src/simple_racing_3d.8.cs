@@ -73,6 +73,38 @@ public partial class simple_racing_3d : MonoBehaviour {
 		
 	}
 	public virtual void  altezza_punto (float pxc , float pzc ){
+		// The ground is a grid of 100 by 100 cells of 2.8 units over 0..280, two triangles a
+		// cell. Outside it, or where no triangle was loaded, the ground is at 0.
+		v_float3 = 0;
+		int cella_x = (int) (pxc / 2.8f);
+		int cella_z = (int) (pzc / 2.8f);
+		if (pxc < 0 || pzc < 0 || cella_x > 99 || cella_z > 99) return;
+		for (int t = (cella_z * 100 + cella_x) * 2; t <= (cella_z * 100 + cella_x) * 2 + 1; t++) {
+			PointInTriangle(pxc, pzc, px_alt[t * 3], pz_alt[t * 3], px_alt[t * 3 + 1], pz_alt[t * 3 + 1], px_alt[t * 3 + 2], pz_alt[t * 3 + 2]);
+			if (v_float == 1) {
+				PointHeightOnTri(pxc, pzc, px_alt[t * 3], py_alt[t * 3], pz_alt[t * 3], px_alt[t * 3 + 1], py_alt[t * 3 + 1], pz_alt[t * 3 + 1], px_alt[t * 3 + 2], py_alt[t * 3 + 2], pz_alt[t * 3 + 2]);
+				return;
+			}
+		}
+	}
+	/// <summary>
+	/// The results panel: one line for each finished car in race order, with its position, its
+	/// driver and its race time written as the HUD clock writes times.
+	/// </summary>
+	public virtual void  aggiorna_mesh_testo (){
+		string testo = "";
+		for (int p = 0; p <= numero_auto_x_finale; p++) {
+			int car = ordine[p];
+			if (car < 0) continue;
+			float t = tempo_somma[car];
+			int sec = (int) t;
+			int min = sec / 60;
+			if (min > 99) min = 99;
+			int mil = (int) ((t - sec) * 1000);
+			if (mil < 0) mil = 0;
+			testo = testo + (p + 1) + "  " + (car == 0 ? nome_player : "Car " + car) + "  " + min.ToString("00") + " " + (sec - (sec / 60) * 60).ToString("00") + " " + mil.ToString("000") + "\n";
+		}
+		mesh_testo.GetComponent<TextMesh>().text = testo;
 	}
 	public virtual void  calcolo_tempo_gara ( int tipo ){
 		// Paused time in tempo_blocco is subtracted so the clock excludes it.

@@ -128,6 +128,50 @@ public partial class simple_racing_3d : MonoBehaviour
 	}
 	
 	/// <summary>
+	/// Ages the drops of slots 0..250 and rebuilds the drop mesh from them, four vertices per slot
+	/// at index n*4, as aggiorna_mesh_pioggia_verticale does for the streaks. A drop lives 15
+	/// calls; pioggia_f is its frame in a 4 x 4 atlas.
+	/// </summary>
+	public virtual void aggiorna_mesh_pioggia()
+	{
+		MeshFilter a = ( MeshFilter ) mesh_pioggia.GetComponent( typeof( MeshFilter ) );
+		Mesh aa = a.mesh;
+		var array = aa.vertices;
+		var nuovi = new Vector3[ array.Length ];
+		var nuovo = new Vector2[ array.Length ];
+		dimex = 0.25f;
+		numero = 0;
+		
+		for( n = 0; n <= 250; n++ )
+		{
+			if( ! ( pioggia_attiva[ n ] <= 0 ) )
+			{
+				pioggia_attiva[ n ] = pioggia_attiva[ n ] - 1;
+				pioggia_f[ n ] = pioggia_f[ n ] + 1;
+				posx = pioggia_x[ n ];
+				posy = pioggia_y[ n ];
+				posz = pioggia_z[ n ];
+				pp = n * 4;
+				vx = ( int ) pioggia_f[ n ] % 4;
+				vy = ( int ) pioggia_f[ n ] / 4;
+				dimer = pioggia_dime[ n ];
+				nuovi[ pp ] = new Vector3( posx - dimer, posy, posz - dimer );
+				nuovi[ pp + 1 ] = new Vector3( posx + dimer, posy, posz - dimer );
+				nuovi[ pp + 2 ] = new Vector3( posx - dimer, posy, posz + dimer );
+				nuovi[ pp + 3 ] = new Vector3( posx + dimer, posy, posz + dimer );
+				nuovo[ pp ] = new Vector2( ( vx + 0.02f ) * dimex, ( vy + 0.02f ) * dimex );
+				nuovo[ pp + 1 ] = new Vector2( ( vx + 0.98f ) * dimex, ( vy + 0.02f ) * dimex );
+				nuovo[ pp + 2 ] = new Vector2( ( vx + 0.02f ) * dimex, ( vy + 0.98f ) * dimex );
+				nuovo[ pp + 3 ] = new Vector2( ( vx + 0.98f ) * dimex, ( vy + 0.98f ) * dimex );
+				numero++;
+			}
+		}
+		
+		aa.uv = nuovo;
+		aa.vertices = nuovi;
+	}
+	
+	/// <summary>
 	/// Spawns 6 streaks per call (i runs 0..5) at height 10 around the followed car.
 	/// </summary>
 	public virtual void gestione_pioggia_verticale()

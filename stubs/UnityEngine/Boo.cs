@@ -5,12 +5,8 @@ namespace Boo.Lang.Runtime
 {
 	public static class RuntimeServices
 	{
-		// UnityScript's + on mixed operands: string concatenation when either side is a string.
-		public static object op_Addition(object a, object b)
-		{
-			if (a is string || b is string) return "" + a + b;
-			return System.Convert.ToDouble(a, CultureInfo.InvariantCulture) + System.Convert.ToDouble(b, CultureInfo.InvariantCulture);
-		}
+		// UnityScript's + with a string on the left: concatenation.
+		public static string op_Addition(string a, object b) => a + b;
 	}
 }
 
