@@ -19,7 +19,8 @@ namespace UnityEngine
 	public class GameObject : Object
 	{
 		readonly Dictionary<Type, Component> components = new Dictionary<Type, Component>();
-		public GameObject(string name = "") { this.name = name; transform = AddComponent<Transform>(); }
+		public GameObject() : this("") { }
+		public GameObject(string name) { this.name = name; transform = AddComponent<Transform>(); }
 		public Transform transform { get; }
 		public T AddComponent<T>() where T : Component, new() => (T)AddComponent(typeof(T));
 		public Component AddComponent(Type type)
