@@ -295,6 +295,7 @@ public class campionato : MonoBehaviour
 		if (volume_disattivo==0) musica_source.volume = 0.6f;
 		che_tipo_pagina = 8;
 		PlayerPrefs.SetInt("che_tipo_pagina", che_tipo_pagina);
+		tempo_pressione_acquisto--;
 				
 		attivato_campionato = 1;
 		

@@ -149,15 +149,12 @@ public AudioSource musica_source;
 		read_data_pre_anim(0, "menu/sfondo0");
 		read_data_pre_anim(1, "menu/titolo0");	
 		// The ranges choose the panel data: below 10 is a year, 10 to 69 is a track and 70 and
-		// above is a car. A code of exactly 70 passes both the track and the car checks here, so
-		// the car read runs last and its values win.
+		// above is a car.
 		if (codice_sblocco[0]<10) read_data_pre_anim(2, "menu/anni0");
 		// This check runs in the same order at the read_anim call below, which keeps both passes
 		// over the same slot 2 in step.
-		if (codice_sblocco[0]>9 && codice_sblocco[0]<=70) read_data_pre_anim(2, "menu/track0");
+		if (codice_sblocco[0]>9 && codice_sblocco[0]<70) read_data_pre_anim(2, "menu/track0");
 		if (codice_sblocco[0]>=70) read_data_pre_anim(2, "menu/car0");
-		// The pre-pass reads card data for the current language, but read_anim reads card0. The
-		// slice sizes come from the first file and the contents from the second.
 		read_data_pre_anim(3, RuntimeServices.op_Addition("menu/card", lingua));
 		read_data_pre_anim(4, "menu/fade0");
 		
@@ -170,9 +167,9 @@ public AudioSource musica_source;
 		read_anim(0, "menu/sfondo0");
 		read_anim(1, "menu/titolo0");	
 		if (codice_sblocco[0]<10) read_anim(2, "menu/anni0");
-		if (codice_sblocco[0]>9 && codice_sblocco[0]<=70) read_anim(2, "menu/track0");
+		if (codice_sblocco[0]>9 && codice_sblocco[0]<70) read_anim(2, "menu/track0");
 		if (codice_sblocco[0]>=70) read_anim(2, "menu/car0");
-		read_anim(3, "menu/card0");
+		read_anim(3, RuntimeServices.op_Addition("menu/card", lingua));
 		read_anim(4, "menu/fade0");
 	
 		
@@ -815,8 +812,7 @@ public AudioSource musica_source;
 	}
 	
 	/// <summary>
-	/// Main allocates every array and must run before Start. The class depends on the UnityScript
-	/// runtime calling it first.
+	/// Main allocates every array and must run before Start: Awake calls it.
 	/// </summary>
 	public virtual void  Main (){
 		touch_x = new float[15];
@@ -849,5 +845,9 @@ public AudioSource musica_source;
 		auto_proprieta_base = new float[6];
 		a = new int[200];
 		codice_sblocco = new int[10];
+	}
+	
+	void Awake (){
+		Main();
 	}
 }
