@@ -158,9 +158,9 @@ public class Player
 		switch (p[0])
 		{
 			case "wait": Frames((int)v[0]); break;
-			case "tap": Swipe(v[0], v[1], v[0], v[1], 3); Frames(4); break;
+			case "tap": Swipe(v[0], v[1], v[0], v[1], 3); Frames(12); break;
 			case "hold": Swipe(v[0], v[1], v[0], v[1], (int)v[2]); break;
-			case "swipe": Swipe(v[0], v[1], v[2], v[3], (int)v[4]); Frames(4); break;
+			case "swipe": Swipe(v[0], v[1], v[2], v[3], (int)v[4]); Frames(12); break;
 			case "key": Input.keysDown.Add(Enum.Parse<KeyCode>(rest)); Frame(); break;
 			case "press":
 				var b = rest.Split(' ');
