@@ -368,10 +368,6 @@ public partial class simple_racing_3d : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Key names and loop bounds here must match carica_iphone exactly, or saved data will not be
-	/// found on load.
-	/// </summary>
-	/// <summary>
 	/// Career progression after a win: marks the track as won, opens the first still-locked track
 	/// and car of the era and, once every track of the era is won, the next era with its first two
 	/// tracks and its first car. Each thing opened is queued in codice_sblocco (-1 is an empty
@@ -406,6 +402,10 @@ public partial class simple_racing_3d : MonoBehaviour
 		}
 	}
 	
+	/// <summary>
+	/// Key names and loop bounds here must match carica_iphone exactly, or saved data will not be
+	/// found on load.
+	/// </summary>
 	public virtual  void  salva_iphone ()
 	{
 		UnityEngine.PlayerPrefs.SetInt("lingua", lingua);

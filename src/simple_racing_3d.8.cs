@@ -102,7 +102,7 @@ public partial class simple_racing_3d : MonoBehaviour {
 			if (min > 99) min = 99;
 			int mil = (int) ((t - sec) * 1000);
 			if (mil < 0) mil = 0;
-			testo = testo + (p + 1) + "  " + (car == 0 ? nome_player : "Car " + car) + "  " + min.ToString("00") + " " + (sec - (sec / 60) * 60).ToString("00") + " " + mil.ToString("000") + "\n";
+			testo = testo + (p + 1) + "  " + (car == 0 ? nome_player : "Car " + car) + "  " + min.ToString("00") + " " + (sec % 60).ToString("00") + " " + mil.ToString("000") + "\n";
 		}
 		mesh_testo.GetComponent<TextMesh>().text = testo;
 	}

@@ -126,15 +126,13 @@ public class Player
 
 	public void Frames(int count) { for (int i = 0; i < count && !quit; i++) Frame(); }
 
-	void Touch(float x, float y, TouchPhase phase)
+	void Touch(float x, float y, bool begins)
 	{
 		Input.touches.Clear();
-		Input.touches.Add(new Touch { position = new Vector2(x, y), phase = phase });
+		Input.touches.Add(new Touch { position = new Vector2(x, y) });
 		Input.mousePosition = new Vector3(x, y, 0);
-		if (phase == TouchPhase.Began) Input.mouseDown = true;
+		Input.mouseDown = begins;
 	}
-
-	void Lift() { Input.touches.Clear(); }
 
 	// Moves a touch from (x1, y1) to (x2, y2) over the given frames, then lifts it.
 	public void Swipe(float x1, float y1, float x2, float y2, int frames)
@@ -142,10 +140,10 @@ public class Player
 		for (int i = 0; i < frames && !quit; i++)
 		{
 			float k = frames > 1 ? i / (float)(frames - 1) : 1;
-			Touch(x1 + (x2 - x1) * k, y1 + (y2 - y1) * k, i == 0 ? TouchPhase.Began : TouchPhase.Moved);
+			Touch(x1 + (x2 - x1) * k, y1 + (y2 - y1) * k, i == 0);
 			Frame();
 		}
-		Lift();
+		Input.touches.Clear();
 	}
 
 	// One script command; coordinates are screen pixels from the bottom left.

@@ -47,7 +47,7 @@ namespace UnityEngine
 		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
 	}
 
-	public class Behaviour : Component { public bool enabled = true; }
+	public class Behaviour : Component { }
 	public class MonoBehaviour : Behaviour { }
 
 	public class Transform : Component
@@ -69,7 +69,6 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public static Camera main;
-		public bool orthographic = true;
 		public float orthographicSize = 5f;
 		// The ray of an orthographic camera that looks along +z: it starts under the screen point.
 		public Ray ScreenPointToRay(Vector3 p)

@@ -9,14 +9,12 @@ namespace UnityEngine
 {
 	public enum KeyCode { None, Escape }
 	public enum SystemLanguage { English, Italian, French, German, Spanish, Unknown }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 	public enum TouchScreenKeyboardType { Default }
 	public static class SleepTimeout { public const int NeverSleep = -1; }
 
 	public struct Touch
 	{
 		public Vector2 position;
-		public TouchPhase phase;
 	}
 
 	public static class Input
@@ -29,7 +27,6 @@ namespace UnityEngine
 		public static readonly HashSet<string> buttons = new HashSet<string>();
 		public static readonly HashSet<string> buttonsDown = new HashSet<string>();
 		public static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
-		public static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 
 		public static int touchCount => touches.Count;
 		public static Touch GetTouch(int index) => touches[index];
@@ -37,7 +34,8 @@ namespace UnityEngine
 		public static bool GetButton(string name) => buttons.Contains(name);
 		public static bool GetButtonDown(string name) => buttonsDown.Contains(name);
 		public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
-		public static float GetAxis(string name) => axes.TryGetValue(name, out var v) ? v : 0f;
+		// No mouse wheel on a phone.
+		public static float GetAxis(string name) => 0f;
 	}
 
 	public static class Screen
