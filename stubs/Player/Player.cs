@@ -92,6 +92,7 @@ public class Player
 		Call("Update");
 		Call("OnGUI");
 		Services();
+		PlayerPrefs.Save();
 		frame++;
 		Time.time += Time.deltaTime;
 		Input.buttonsDown.Clear();

@@ -73,6 +73,7 @@ namespace UnityEngine
 		public static string path = "playerprefs.txt";
 		static Dictionary<string, object> values;
 		static string loadedFrom;
+		static bool changed;
 
 		static Dictionary<string, object> Values()
 		{
@@ -91,7 +92,7 @@ namespace UnityEngine
 		}
 
 		static T Get<T>(string key, T fallback) => Values().TryGetValue(key, out var v) && v is T t ? t : fallback;
-		static void Set(string key, object value) { Values()[key] = value; Save(); }
+		static void Set(string key, object value) { Values()[key] = value; changed = true; }
 		public static int GetInt(string key) => Get(key, 0);
 		public static float GetFloat(string key) => Get(key, 0f);
 		public static string GetString(string key) => Get(key, "");
@@ -99,8 +100,11 @@ namespace UnityEngine
 		public static void SetFloat(string key, float value) => Set(key, value);
 		public static void SetString(string key, string value) => Set(key, value);
 
+		// Writes the file; the host calls it at the end of each frame in which a value changed.
 		public static void Save()
 		{
+			if (!changed) return;
+			changed = false;
 			var lines = new List<string>();
 			foreach (var kv in Values())
 			{
