@@ -679,7 +679,7 @@ public partial class simple_racing_3d : MonoBehaviour {
 			
 			punto_intersezione_x=media_x/inte2;
 			punto_intersezione_z=media_z/inte2;
-			particelle_coll();
+			particelle_coll(num);
 			crash_auto[num]=crash_auto[num]+1;
 			
 			crash_auto[num2]=crash_auto[num2]+1;

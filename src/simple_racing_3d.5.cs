@@ -226,7 +226,7 @@ public partial class simple_racing_3d : MonoBehaviour
 		c.vertices = e;
 	}
 	
-	public virtual  void  particelle_coll ()
+	public virtual  void  particelle_coll (int  num  )
 	{
 		// Emits one spark in a random direction at the last averaged wall hit point, with speed at
 		// 1% of that car's speed.
@@ -595,7 +595,7 @@ public partial class simple_racing_3d : MonoBehaviour
 		{
 			punto_intersezione_x = media_x / inte2;
 			punto_intersezione_z = media_z / inte2;
-			particelle_coll();
+			particelle_coll(num);
 			n2 = (int) e;
 			xx = auto_x [ num ] - punto_intersezione_x;
 			zz = auto_z [ num ] - punto_intersezione_z;
@@ -698,7 +698,7 @@ public partial class simple_racing_3d : MonoBehaviour
 		{
 			punto_intersezione_x = media_x / inte2;
 			punto_intersezione_z = media_z / inte2;
-			particelle_coll();
+			particelle_coll(num);
 			n2 = (int) e;
 			xx = auto_x [ num ] - punto_intersezione_x;
 			zz = auto_z [ num ] - punto_intersezione_z;

@@ -75,6 +75,22 @@ public class RaceTests : Game
 	}
 
 	[Fact]
+	public void TwoCarsTouchingRaiseBothCrashCountsWhateverTheLastCheckpointIndex()
+	{
+		Race();
+		Go();
+		var x = Get<float[]>("auto_x");
+		var z = Get<float[]>("auto_z");
+		var crashes = Get<float[]>("crash_auto");
+		Set("num", Get<float[]>("auto_velo").Length);   // as classifica leaves it at checkpoint 15
+		x[1] = x[0] + 0.5f;
+		z[1] = z[0];
+		float before0 = crashes[0], before1 = crashes[1];
+		player.Frames(1);
+		Assert.True(crashes[0] > before0 && crashes[1] > before1);
+	}
+
+	[Fact]
 	public void PausedTimeDoesNotCountInTheRaceClock()
 	{
 		Race();
