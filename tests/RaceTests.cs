@@ -91,6 +91,22 @@ public class RaceTests : Game
 	}
 
 	[Fact]
+	public void ACarSlidingAlongAWallIntoACornerStaysOnTheTrack()
+	{
+		Race();
+		Go();
+		var x = Get<float[]>("auto_x");
+		var z = Get<float[]>("auto_z");
+		// 3 units short of the outer south-east corner (100, -41.42), along the diagonal wall.
+		x[0] = 97.45f;
+		z[0] = -43.12f;
+		Get<float[]>("auto_ry")[0] = 45.5f;
+		Get<float[]>("auto_velo")[0] = 0.45f;
+		Do("press accelerator 20");
+		Assert.True(x[0] < 100 && (x[0] - z[0]) / Math.Sqrt(2) < 100, $"car 0 left the track at {x[0]}, {z[0]}");
+	}
+
+	[Fact]
 	public void PausedTimeDoesNotCountInTheRaceClock()
 	{
 		Race();
