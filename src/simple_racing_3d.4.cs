@@ -235,7 +235,7 @@ public partial class simple_racing_3d : MonoBehaviour {
 	
 	// Catch-up bonus: a car gets 5.5% more acceleration when car 0 ranks ahead of it, and again
 	// once car 0 has finished.
-	if(ordine[0]<ordine[num])v_rand2=v_rand2*1.055f;
+	if(System.Array.IndexOf(ordine,0)<System.Array.IndexOf(ordine,num))v_rand2=v_rand2*1.055f;
 	if(giro_auto[0]>giro_max)v_rand2=v_rand2*1.055f;
 	
 	v_rand2=v_rand2*(0.93f+numero_livello*0.01f+tipo_anni*0.005f+difficolta*0.0035f);

@@ -75,6 +75,29 @@ public class RaceTests : Game
 	}
 
 	[Fact]
+	public void TheCatchUpBonusGoesOnlyToCarsThatCarZeroRanksAhead()
+	{
+		float Gain(int[] order)
+		{
+			UnityEngine.Random.InitState(7);
+			Race();
+			Go();
+			Do("wait 30");
+			order.CopyTo(Get<int[]>("ordine"), 0);
+			// Car 3 heads straight for its waypoint from a standstill, so it overtakes nobody.
+			int w = (int)Get<float[]>("int_ia_pos")[3] + 300;
+			Get<float[]>("auto_ry")[3] = Mathf.Atan2(Get<float[]>("int_ia_x")[w] - Get<float[]>("auto_x")[3], Get<float[]>("int_ia_z")[w] - Get<float[]>("auto_z")[3]) * 57.29578f;
+			var velo = Get<float[]>("auto_velo");
+			velo[3] = 0;
+			race.gestione_ia(3);
+			return velo[3];
+		}
+		float carZeroLeads = Gain(new[] { 0, 1, 2, 3, 4, 5, 6, 7 });
+		float carZeroLast = Gain(new[] { 1, 2, 3, 4, 5, 6, 7, 0 });
+		Assert.Equal(1.055f, carZeroLeads / carZeroLast, 4);
+	}
+
+	[Fact]
 	public void TwoCarsTouchingRaiseBothCrashCountsWhateverTheLastCheckpointIndex()
 	{
 		Race();
