@@ -792,7 +792,7 @@ public class campionato : MonoBehaviour
 		
 		numero = 0;
 		for (int i = 0; i <= numero_objects[num]; i++){
-			v_int = i * max_vertex + (numero_objects[num] + 1) * frames * max_vertex;
+			v_int = i * max_vertex + (numero_objects[num] + 1) * frames * max_vertex + partenza_array_anim[num];
 			
 			// VERTEX
 			vertici[0 + numero * 4] = new Vector3(posx + vertex[v_int], posy + vertex[v_int + 4], 0);

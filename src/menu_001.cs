@@ -1254,7 +1254,7 @@ int jjj;
 jjj = 0;
 while (jjj <= numero_objects[num])
 {
-v_int = jjj * max_vertex + (numero_objects[num] + 1) * frames * max_vertex;
+v_int = jjj * max_vertex + (numero_objects[num] + 1) * frames * max_vertex + partenza_array_anim[num];
 newVertices[0 + numero * 4] = new Vector3(posx + vertex[v_int + 0],posy + vertex[v_int + 4], 0.0f);
 newVertices[1 + numero * 4] = new Vector3(posx + vertex[v_int + 1],posy + vertex[v_int + 5], 0.0f);
 newVertices[2 + numero * 4] = new Vector3(posx + vertex[v_int + 2],posy + vertex[v_int + 6], 0.0f);

@@ -476,10 +476,9 @@ public AudioSource musica_source;
 		int[] triangles = new int[max_vert*3];
 		numero = 0;
 		for (int j = 0; j <= numero_objects[num]; j++) {
-			// Unlike play_object, this index leaves out partenza_array_anim, so it always reads
-			// from the start of the shared buffer, using the frame left in the shared frames
-			// field.
-			v_int = j*max_vertex + (numero_objects[num] + 1)*frames*max_vertex;
+			// As in play_object, this index adds partenza_array_anim, so it reads this
+			// animation's own slice, using the frame left in the shared frames field.
+			v_int = j*max_vertex + (numero_objects[num] + 1)*frames*max_vertex + partenza_array_anim[num];
 			nuovo[0 + numero*4] = new Vector3(posx + vertex[v_int + 0], posy + vertex[v_int + 4], 0);
 			nuovo[1 + numero*4] = new Vector3(posx + vertex[v_int + 1], posy + vertex[v_int + 5], 0);
 			nuovo[2 + numero*4] = new Vector3(posx + vertex[v_int + 2], posy + vertex[v_int + 6], 0);

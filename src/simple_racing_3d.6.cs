@@ -275,9 +275,8 @@ public partial class simple_racing_3d : MonoBehaviour {
 			numero=0;
 			
 		for (int i = 0; i<=numero_objects[num]; i++) {
-			// Reads the block for frame "frames" without adding partenza_array_anim, so it indexes
-			// from the start of the vertex array.
-			v_int=i*max_vertex+(numero_objects[num]+1)*frames*max_vertex;
+			// Reads the block for frame "frames" of this animation's own slice.
+			v_int=i*max_vertex+(numero_objects[num]+1)*frames*max_vertex+partenza_array_anim[num];
 		// Quads are flat in z = 0, with x from values 0 to 3 and y from values 4 to 7, offset by
 		// posx and posy.
 		objVertices[0+numero*4] = new Vector3 (posx+vertex[v_int+0],posy+vertex[v_int+4], 0);

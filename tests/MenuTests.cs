@@ -83,6 +83,16 @@ public class MenuTests : Game
 	}
 
 	[Fact]
+	public void APanelNotYetShownHoldsItsOwnLayout()
+	{
+		Start("menu");
+		player.Frames(1);
+		// The options panel (controllo0, read after menu_00) is built but not played on the home page.
+		var mesh = Get<GameObject[]>("object_animate")[1].GetComponent<MeshFilter>().mesh;
+		Assert.Equal(new Vector3(-38, 15, 0), mesh.vertices[0]);
+	}
+
+	[Fact]
 	public void QuickRacePicksAnOpenTrackAndStartsTheRace()
 	{
 		Start("menu");
