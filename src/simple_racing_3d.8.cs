@@ -22,7 +22,7 @@ public partial class simple_racing_3d : MonoBehaviour {
 		Debug.Log("numero_triangoli:  " + numero_triangoli);
 		
 		// dal primo valore al numero totale
-		for (n =0; n <= numero_triangoli; n++) {
+		for (n =0; n < numero_triangoli; n++) {
 			
 			level_s = sr.ReadLine();
 			// Coordinates in the file are divided by divisore. For example, 125000 becomes 2.5
