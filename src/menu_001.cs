@@ -445,7 +445,7 @@ if (spostamento_xm >= (-20))
 pagina_scroll = 0;
 spostamento = Mathf.Sign(spostamento_xm + pagina_scroll * spostamento_scroll);
 }
-if (spostamento_xm >= (-530) && spostamento_xm <= (-60))
+if (spostamento_xm >= (-530) && spostamento_xm <= (-20))
 {
 pagina_scroll = 1;
 spostamento = Mathf.Sign(spostamento_xm + pagina_scroll * spostamento_scroll);

@@ -80,6 +80,9 @@ public class MenuTests : Game
 		Do("swipe 900 384 200 384 80", "wait 40");
 		Assert.Equal(1, Get<int>("pagina_scroll"));
 		Assert.Equal(-40f, Get<float>("spostamento_xm"));
+		Do("swipe 300 384 900 384 80", "wait 40", "swipe 900 384 600 384 80", "wait 40");   // ends 30 units past page 0
+		Assert.Equal(1, Get<int>("pagina_scroll"));
+		Assert.Equal(-40f, Get<float>("spostamento_xm"));
 	}
 
 	[Fact]
