@@ -293,7 +293,7 @@ public partial class simple_racing_3d : MonoBehaviour
             if (this.numero_livello == 6) this.cam.transform.position = new Vector3(0.7905405f, 3.341877f, -78);
             if (this.numero_livello == 7) this.cam.transform.position = new Vector3(7.307901f, 2, 70.86f);
             // The fixed position is copied into px_cam, py_cam and pz_cam so the next camera mode
-            // starts from where this one left the view.
+            // starts from where this one left the view (the test camera at its own height of 3).
             this.px_cam = this.cam.transform.position.x;
             this.py_cam = this.cam.transform.position.y;
             this.pz_cam = this.cam.transform.position.z;

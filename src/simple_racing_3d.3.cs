@@ -467,7 +467,7 @@ float vel_ritardo_camera3 =dis/35;
 if (vel_ritardo_camera3 > 1) vel_ritardo_camera3 = 1;
 px_cam=px_cam+(val_coseno*vel_ritardo_camera3);
 pz_cam=pz_cam+(val_seno*vel_ritardo_camera3);
-if (dis > 1) cam.transform.position = new Vector3(px_cam, py_cam, pz_cam);
+if (dis > 1) cam.transform.position = new Vector3(px_cam, py_cam3, pz_cam);
 cam.transform.LookAt(new Vector3(auto_x[num],1,auto_z[num])); //sguardo//<-- ROTAZIONE!!!
 }
 public virtual void gestione_cam_pc(int num) 
