@@ -6,8 +6,8 @@ public partial class simple_racing_3d : MonoBehaviour
 {
 	/// <summary>
 	/// Spawns volte + 1 particles, so volte = 0 gives exactly one. Each one takes the first free
-	/// slot in 0..720. When every slot is busy the particle is dropped and the loop still counts
-	/// it.
+	/// slot in 0..150, the slots that are drawn. When every slot is busy the particle is dropped
+	/// and the loop still counts it.
 	/// </summary>
 	public virtual  void  attiva_particella ( int  tipo  ,   float  ang  ,   int  volte  ,   float  xx2  ,   float  yy2  ,   float  zz2  ,   float  velo  ,   float  fase  )
 	{
@@ -16,7 +16,7 @@ public partial class simple_racing_3d : MonoBehaviour
 		{
 			che_particella = -1;
 			ini = 0;
-			fini = 720;
+			fini = 150;
 			n = ini;
 			for (; n <= fini; n++)
 			{
@@ -33,10 +33,10 @@ public partial class simple_racing_3d : MonoBehaviour
 				// expects. The ground height it leaves in v_float3 lifts the particle 0.2 above
 				// the surface.
 				altezza_punto(xx2 + 140, zz2 + 140);
-				yy2 = yy2 + v_float3 + 0.2f;
+				float yy3 = yy2 + v_float3 + 0.2f;
 				particella_tipo [ che_particella ] = tipo;
 				particella_x [ che_particella ] = xx2;
-				particella_y [ che_particella ] = yy2;
+				particella_y [ che_particella ] = yy3;
 				particella_z [ che_particella ] = zz2;
 				particella_attiva [ che_particella ] = 1;
 				// Random.Range with ints excludes the top bound, so this gives 10..13 ticks times
@@ -53,7 +53,7 @@ public partial class simple_racing_3d : MonoBehaviour
 				if ( tipo == 1 )
 				{
 					particella_x [ che_particella ] = xx2;
-					particella_y [ che_particella ] = yy2;
+					particella_y [ che_particella ] = yy3;
 					particella_z [ che_particella ] = zz2;
 					// Sparks get a fixed per-tick step from angle and speed. With ang = 0 and velo
 					// = 0.1 the spark moves 0.1 along +x each tick.
