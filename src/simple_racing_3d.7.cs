@@ -504,7 +504,7 @@ public partial class simple_racing_3d : MonoBehaviour
             if (h == 139)
             {
                 v_float = rif_u1 - rif_u0;
-                rif_u1 = rif_u0 + (v_float * caricamento * 0.01f);
+                rif_u1 = rif_u0 + (v_float * (200 - attiva_pit_stop[0]) * 0.005f);
             }
             if (uscita_menu == 0)
             {
