@@ -545,14 +545,14 @@ public partial class simple_racing_3d : MonoBehaviour {
 		b1=x3-x2;
 		cc1=x2*z3-z2*x3;
 
-		// A div of 0 means the lines are parallel, and xi/zi then keep the values from an earlier
-		// call. The checks that follow test that the crossing lies on both segments, within err.
+		// A div of 0 means the lines are parallel: no crossing, inte stays 0. The checks that
+		// follow test that the crossing lies on both segments, within err.
 		div=a22*b1 - a1*b22;
 
 		if (div!=0) {
 			  xi=(b22*cc1-cc22*b1)/div;
 			  zi=(cc22*a1-a22*cc1)/div;
-    	}
+    	} else return;
 		
 		if (x0 <x1){
 			
