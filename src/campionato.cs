@@ -406,7 +406,7 @@ public class campionato : MonoBehaviour
 					if (che_pagina == 0 || che_pagina == 3 || che_pagina == 4){
 						// When both directions were flicked, the stronger one wins. Only one page
 						// step is taken on release.
-						if (-aum_velo3>aum_velo2) aum_velo2 = 0;
+						if (-aum_velo3>aum_velo2) aum_velo2 = 0; else aum_velo3 = 0;
 						if (aum_velo2>1.0f){
 							pagina_scroll--;
 							spostamento = -1;

@@ -376,6 +376,10 @@ if (-aum_velo3 > aum_velo2)
 {
 aum_velo2 = 0.0f;
 }
+else
+{
+aum_velo3 = 0.0f;
+}
 if (aum_velo2 > 1.0f)//+1
 {
 pagina_scroll--;
