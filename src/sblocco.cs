@@ -544,7 +544,7 @@ public AudioSource musica_source;
 				if (j==2 && codice_sblocco[0]==2) posx = -142.5f;
 				if (j==3 && codice_sblocco[0]==3) posx = -202.5f;
 				if (j==4 && codice_sblocco[0]==4) posx = -262.5f;
-				if (j==5 && codice_sblocco[0]==5) posx = -262.5f;
+				if (j==5 && codice_sblocco[0]==5) posx = -322.5f;
 			}
 			
 			if (num == 2 && codice_sblocco[0]>=10 && codice_sblocco[0]<70) {
