@@ -92,8 +92,8 @@ public class RaceTests : Game
 			race.gestione_ia(3);
 			return velo[3];
 		}
-		float carZeroLeads = Gain(new[] { 0, 1, 2, 3, 4, 5, 6, 7 });
-		float carZeroLast = Gain(new[] { 1, 2, 3, 4, 5, 6, 7, 0 });
+		float carZeroLeads = Gain(new[] { 0, 1, 2, 3, 4, 5, 6, 7 });   // car 0 ahead of car 3: the bonus
+		float carZeroLast = Gain(new[] { 1, 2, 3, 4, 5, 6, 7, 0 });    // car 0 behind car 3: none
 		Assert.Equal(1.055f, carZeroLeads / carZeroLast, 4);
 	}
 
