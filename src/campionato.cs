@@ -2,7 +2,6 @@ using System.Threading;
 using System.IO;
 using UnityEngine;
 using UnityScript.Lang;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public class campionato : MonoBehaviour

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 using UnityScript.Lang;
 
 [System.Serializable]
@@ -136,7 +135,7 @@ public AudioSource musica_source;
 		carica_iphone();		
 		// Debug.Log sits after carica_iphone because codice_sblocco only holds the saved queue
 		// once that call has run.
-		UnityEngine.Debug.Log((RuntimeServices.op_Addition("codice_sblocco[0]  ", (codice_sblocco[0]))));
+		UnityEngine.Debug.Log("codice_sblocco[0]  " + codice_sblocco[0]);
 		
 		// The car stats depend on codice_sblocco[0], so they must be read after carica_iphone.
 		leggi_proprieta_auto();
@@ -155,7 +154,7 @@ public AudioSource musica_source;
 		// over the same slot 2 in step.
 		if (codice_sblocco[0]>9 && codice_sblocco[0]<70) read_data_pre_anim(2, "menu/track0");
 		if (codice_sblocco[0]>=70) read_data_pre_anim(2, "menu/car0");
-		read_data_pre_anim(3, RuntimeServices.op_Addition("menu/card", lingua));
+		read_data_pre_anim(3, "menu/card" + lingua);
 		read_data_pre_anim(4, "menu/fade0");
 		
 		
@@ -169,7 +168,7 @@ public AudioSource musica_source;
 		if (codice_sblocco[0]<10) read_anim(2, "menu/anni0");
 		if (codice_sblocco[0]>9 && codice_sblocco[0]<70) read_anim(2, "menu/track0");
 		if (codice_sblocco[0]>=70) read_anim(2, "menu/car0");
-		read_anim(3, RuntimeServices.op_Addition("menu/card", lingua));
+		read_anim(3, "menu/card" + lingua);
 		read_anim(4, "menu/fade0");
 	
 		
@@ -194,10 +193,10 @@ public AudioSource musica_source;
 		// example, track code 34 gives (34-10)/10 = 2, so track2 is loaded, and car code 92 gives
 		// car2 followed by "0".
 		if (codice_sblocco[0]>=10 && codice_sblocco[0]<70) { v_int = (codice_sblocco[0]-10)/10;
-		object_animate[2].GetComponent<Renderer>().sharedMaterial = (Material)(Resources.Load(RuntimeServices.op_Addition("menu/Materials/track", v_int)          , typeof(Material)));
+		object_animate[2].GetComponent<Renderer>().sharedMaterial = (Material)(Resources.Load("menu/Materials/track" + v_int, typeof(Material)));
 		}
 		if (codice_sblocco[0]>=70) { v_int = (codice_sblocco[0]-70)/10;
-		object_animate[2].GetComponent<Renderer>().sharedMaterial = (Material)(Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition("menu/Materials/car", (v_int)), "0"), typeof(Material)));
+		object_animate[2].GetComponent<Renderer>().sharedMaterial = (Material)(Resources.Load("menu/Materials/car" + v_int + "0", typeof(Material)));
 		}
 		create_static_object(2);
 		aumento_anim++;
@@ -205,7 +204,7 @@ public AudioSource musica_source;
 		object_animate[2].GetComponent<Renderer>().sharedMaterial.renderQueue = 3500;
 		
 		object_animate[3] = (GameObject)(Instantiate(Resources.Load("quad3", typeof(GameObject))));
-		object_animate[3].GetComponent<Renderer>().sharedMaterial = (Material)(Resources.Load(RuntimeServices.op_Addition("menu/Materials/card", lingua), typeof(Material)));		
+		object_animate[3].GetComponent<Renderer>().sharedMaterial = (Material)(Resources.Load("menu/Materials/card" + lingua, typeof(Material)));		
 		create_static_object(3);
 		aumento_anim++;
 		play_anim(3, 0, aumento_anim, 0, 7, 0, 120, 1);
@@ -633,7 +632,7 @@ public AudioSource musica_source;
 		while (n <= 9) {
 			// Codes are stored as floats and truncated to int here. A missing key reads as 0, and
 			// 0 counts as the year-0 unlock.
-			codice_sblocco[n] = (int)PlayerPrefs.GetFloat(RuntimeServices.op_Addition("codice_sblocco_", (n)));
+			codice_sblocco[n] = (int)PlayerPrefs.GetFloat("codice_sblocco_" + n);
 			n++;
 		}
 	}
@@ -645,7 +644,7 @@ public AudioSource musica_source;
 		PlayerPrefs.SetInt("che_pagina", che_pagina);
 		n = 0;
 		while (n <= 9) {
-			PlayerPrefs.SetFloat(RuntimeServices.op_Addition("codice_sblocco_", (n)), codice_sblocco[n]);
+			PlayerPrefs.SetFloat("codice_sblocco_" + n, codice_sblocco[n]);
 			n++;
 		}
 	}

@@ -306,7 +306,7 @@ public partial class simple_racing_3d : MonoBehaviour
 		n = 0;
 		while ( n <= 59 )
 		{
-			best_time_save [ n ] = UnityEngine.PlayerPrefs.GetFloat(Boo.Lang.Runtime.RuntimeServices.op_Addition("best_time_save_", n));
+			best_time_save [ n ] = UnityEngine.PlayerPrefs.GetFloat("best_time_save_" + n);
 			if ( best_time_save [ n ] == 0 )
 			{
 				// An unset best time becomes 9999999 so any real lap beats it.
@@ -320,7 +320,7 @@ public partial class simple_racing_3d : MonoBehaviour
 		n = 0;
 		for (; n <= 4; n++)
 		{
-			auto_proprieta [ n ] = UnityEngine.PlayerPrefs.GetFloat(Boo.Lang.Runtime.RuntimeServices.op_Addition("auto_proprieta_", n));
+			auto_proprieta [ n ] = UnityEngine.PlayerPrefs.GetFloat("auto_proprieta_" + n);
 		}
 		// Defaults apply to slots 0..3 only. Slot 4 stays 0 when unset.
 		if ( auto_proprieta [ 0 ] == 0 )
@@ -344,22 +344,22 @@ public partial class simple_racing_3d : MonoBehaviour
 		{
 			// These values are stored with SetFloat, so they must be read back with GetFloat. A
 			// GetInt on the same key would not find them.
-			this.sblocco [ n ] = (int) UnityEngine.PlayerPrefs.GetFloat(Boo.Lang.Runtime.RuntimeServices.op_Addition("sblocco_", n));
+			this.sblocco [ n ] = (int) UnityEngine.PlayerPrefs.GetFloat("sblocco_" + n);
 		}
 		n = 0;
 		for (; n <= 99; n++)
 		{
-			vinto_gara [ n ] = (int) UnityEngine.PlayerPrefs.GetFloat(Boo.Lang.Runtime.RuntimeServices.op_Addition("vinto_gara_", n));
+			vinto_gara [ n ] = (int) UnityEngine.PlayerPrefs.GetFloat("vinto_gara_" + n);
 		}
 		n = 0;
 		for (; n <= 9; n++)
 		{
-			codice_sblocco [ n ] = (int) UnityEngine.PlayerPrefs.GetFloat(Boo.Lang.Runtime.RuntimeServices.op_Addition("codice_sblocco_", n));
+			codice_sblocco [ n ] = (int) UnityEngine.PlayerPrefs.GetFloat("codice_sblocco_" + n);
 		}
 		n = 0;
 		for (; n <= 499; n++)
 		{
-			tempo_gara_classifica_rec [ n ] = UnityEngine.PlayerPrefs.GetFloat(Boo.Lang.Runtime.RuntimeServices.op_Addition("tempo_gara_classifica_rec_", n));
+			tempo_gara_classifica_rec [ n ] = UnityEngine.PlayerPrefs.GetFloat("tempo_gara_classifica_rec_" + n);
 		}
 		if ( nome_player == string.Empty )
 		{
@@ -429,32 +429,32 @@ public partial class simple_racing_3d : MonoBehaviour
 		n = 0;
 		for (; n <= 59; n++)
 		{
-			UnityEngine.PlayerPrefs.SetFloat(Boo.Lang.Runtime.RuntimeServices.op_Addition("best_time_save_", n), best_time_save [ n ]);
+			UnityEngine.PlayerPrefs.SetFloat("best_time_save_" + n, best_time_save [ n ]);
 		}
 		n = 0;
 		for (; n <= 4; n++)
 		{
-			UnityEngine.PlayerPrefs.SetFloat(Boo.Lang.Runtime.RuntimeServices.op_Addition("auto_proprieta_", n), auto_proprieta [ n ]);
+			UnityEngine.PlayerPrefs.SetFloat("auto_proprieta_" + n, auto_proprieta [ n ]);
 		}
 		n = 0;
 		for (; n <= 199; n++)
 		{
-			UnityEngine.PlayerPrefs.SetFloat(Boo.Lang.Runtime.RuntimeServices.op_Addition("sblocco_", n), this.sblocco [ n ]);
+			UnityEngine.PlayerPrefs.SetFloat("sblocco_" + n, this.sblocco [ n ]);
 		}
 		n = 0;
 		for (; n <= 9; n++)
 		{
-			UnityEngine.PlayerPrefs.SetFloat(Boo.Lang.Runtime.RuntimeServices.op_Addition("codice_sblocco_", n), codice_sblocco [ n ]);
+			UnityEngine.PlayerPrefs.SetFloat("codice_sblocco_" + n, codice_sblocco [ n ]);
 		}
 		n = 0;
 		for (; n <= 99; n++)
 		{
-			UnityEngine.PlayerPrefs.SetFloat(Boo.Lang.Runtime.RuntimeServices.op_Addition("vinto_gara_", n), vinto_gara [ n ]);
+			UnityEngine.PlayerPrefs.SetFloat("vinto_gara_" + n, vinto_gara [ n ]);
 		}
 		n = 0;
 		for (; n <= 499; n++)
 		{
-			UnityEngine.PlayerPrefs.SetFloat(Boo.Lang.Runtime.RuntimeServices.op_Addition("tempo_gara_classifica_rec_", n), tempo_gara_classifica_rec [ n ]);
+			UnityEngine.PlayerPrefs.SetFloat("tempo_gara_classifica_rec_" + n, tempo_gara_classifica_rec [ n ]);
 		}
 	}
 	

@@ -1,5 +1,4 @@
 using System.IO;
-using Boo.Lang;
 using UnityEngine;
 
 public partial class simple_racing_3d : MonoBehaviour

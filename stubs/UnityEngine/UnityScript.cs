@@ -1,14 +1,5 @@
-// Stand-in for the UnityScript and Boo runtime helpers (not those runtimes): the calls src/ makes.
+// Stand-in for the UnityScript runtime helpers (not that runtime): the calls src/ makes.
 using System.Globalization;
-
-namespace Boo.Lang.Runtime
-{
-	public static class RuntimeServices
-	{
-		// UnityScript's + with a string on the left: concatenation.
-		public static string op_Addition(string a, object b) => a + b;
-	}
-}
 
 namespace UnityScript.Lang
 {
