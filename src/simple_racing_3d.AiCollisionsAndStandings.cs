@@ -118,7 +118,7 @@ public partial class simple_racing_3d : MonoBehaviour {
 		// Converts the bearing to the target into degrees and wraps both headings into 0–360.
 		// modulo and AngleDifference return their result through v_float, so each value has to be
 		// read straight after its call.
-		auto_rif[num]=rad*57.29578f;
+		auto_rif[num]=rad*Mathf.Rad2Deg;
 		
 		modulo(auto_rif[num],360);
 		auto_rif[num]=v_float;
@@ -323,7 +323,7 @@ public partial class simple_racing_3d : MonoBehaviour {
 			
 	// Heading is measured so that 90-ry points forward. The decaying push from collisions, spo_dx
 	// and spo_dz, is added on top of the forward motion.
-	px=(90-auto_ry[num]+ang_spo)*0.017453292f;
+	px=(90-auto_ry[num]+ang_spo)*Mathf.Deg2Rad;
 			val_coseno=Mathf.Cos(px);
 			val_seno=Mathf.Sin(px);
 			
@@ -385,33 +385,33 @@ public partial class simple_racing_3d : MonoBehaviour {
 			
 			if(numero_livello==0){
 				auto_ry[n]=270;
-				rad=180*0.017453292f;
+				rad=180*Mathf.Deg2Rad;
 			}
 			if(numero_livello==1){
 				auto_ry[n]=350;
-				rad=100*0.017453292f;
+				rad=100*Mathf.Deg2Rad;
 			}
 			if(numero_livello==2){
 				auto_ry[n]=198;
-				rad=255*0.017453292f;
+				rad=255*Mathf.Deg2Rad;
 			}
 			if(numero_livello==3){
 				auto_ry[n]=135;
-				rad=315*0.017453292f;
+				rad=315*Mathf.Deg2Rad;
 			}
 			if(numero_livello>=4){
 				auto_ry[n]=275;
-				rad=175*0.017453292f;
+				rad=175*Mathf.Deg2Rad;
 			}
 			// The checks run in order, so level 5 and above overrides the >=4 case, and level 7
 			// then overrides 5 and above.
 			if(numero_livello>=5){
 				auto_ry[n]=90;
-				rad=0*0.017453292f;
+				rad=0*Mathf.Deg2Rad;
 			}
 			if(numero_livello==7){
 				auto_ry[n]=270;
-				rad=180*0.017453292f;
+				rad=180*Mathf.Deg2Rad;
 			}
 			
 			// Each car is set 2.7 units back from its grid point against the start direction. Rear
@@ -719,11 +719,11 @@ public partial class simple_racing_3d : MonoBehaviour {
 				
 				
 						
-						ang2=ang*57.29578f;
-						ang_n0=(270-ang2)*0.017453292f;
+						ang2=ang*Mathf.Rad2Deg;
+						ang_n0=(270-ang2)*Mathf.Deg2Rad;
 						
 						
-						ang_0=ang_n0*57.29578f;
+						ang_0=ang_n0*Mathf.Rad2Deg;
 						
 						
 						
@@ -732,10 +732,10 @@ public partial class simple_racing_3d : MonoBehaviour {
 				ang=Mathf.Atan2(xx, zz);
 				
 						
-						ang2=ang*57.29578f;
-						ang_n1=(270-ang2)*0.017453292f;
+						ang2=ang*Mathf.Rad2Deg;
+						ang_n1=(270-ang2)*Mathf.Deg2Rad;
 						
-				ang_1=ang_n1*57.29578f;
+				ang_1=ang_n1*Mathf.Rad2Deg;
 				
 				
 				

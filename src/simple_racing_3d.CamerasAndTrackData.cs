@@ -13,7 +13,7 @@ public virtual void gestione_ingresso_pit_stop()
 	// equals sin(ry), so the two conventions agree.
 	rad=Mathf.Atan2(px,pz);
     dis=Mathf.Sqrt(px*px+pz*pz);
-    auto_rif[num]=rad*57.29578f; //360/(3.14159*2);
+    auto_rif[num]=rad*Mathf.Rad2Deg;
 	modulo(auto_rif[num],360);
 	auto_rif[num]=v_float;
     modulo(auto_ry[num],360);
@@ -69,7 +69,7 @@ if (auto_velo[num] > 0.55f) auto_velo[num] = 0.55f; //velocita max
 ruota_ry[num]=ruota_ry[num]*0.9f;
 rotazione_y[num]=rotazione_y[num]*0.9f;
 auto_ry[num]=auto_ry[num]+rotazione_y[num];
-px=(90-auto_ry[num]+ang_spo)*0.017453292f; //x*Mathf.PI/180;
+px=(90-auto_ry[num]+ang_spo)*Mathf.Deg2Rad;
 val_coseno = Mathf.Cos(px);  val_seno= Mathf.Sin(px);
 
 spo_dx[num]=spo_dx[num]*0.9f;
@@ -101,7 +101,7 @@ aggiorna_albero=aggiorna_albero-1;
 }
 public virtual void controllo_rotazione_baricentro(float mmax, float molt) 
 {
-rad=Mathf.Abs(ruota_ry[0])*0.017453292f; //x*Mathf.PI/180;
+rad=Mathf.Abs(ruota_ry[0])*Mathf.Deg2Rad;
 // The sway grows with the sine of the wheel angle. For example auto_velo 0.4 with a 30 degree
 // steer gives 0.2*0.5*molt = 0.1*molt, before clamping to [0,mmax]. The result is left in
 // valore_aum_rota.
@@ -276,7 +276,7 @@ public virtual void gestione_cam2(int num)
 
 int b = camera_tipo;
 
-   px=(90-auto_ry[num])*0.017453292f; //x*Mathf.PI/180;
+   px=(90-auto_ry[num])*Mathf.Deg2Rad;
    //RIFERIMENTO AUTO
    px0=auto_x[num]-Mathf.Cos(px)*(12);
    pz0=auto_z[num]-Mathf.Sin(px)*(12);
@@ -286,7 +286,7 @@ int b = camera_tipo;
    
    rad=Mathf.Atan2(px,pz);
    dis=Mathf.Sqrt(px*px+pz*pz);
-   cam_rif=rad*57.29578f; //360/(3.14159*2);
+   cam_rif=rad*Mathf.Rad2Deg;
    modulo(cam_rif,360);
    cam_rif=v_float;
    modulo(ang_rota_camera,360);
@@ -309,7 +309,7 @@ int b = camera_tipo;
 	if (px < 2) px = 2;
 	ang_rota_camera = ang_rota_camera +px;
    }
-   px=(90-ang_rota_camera)*0.017453292f; //x*Mathf.PI/180;
+   px=(90-ang_rota_camera)*Mathf.Deg2Rad;
    val_coseno = Mathf.Cos(px);  val_seno= Mathf.Sin(px);
    // Moving a quarter of the remaining distance each frame makes the camera ease in exponentially
    // instead of jumping.
@@ -321,7 +321,7 @@ int b = camera_tipo;
    altezza_punto(x1 + 140, z1 + 140);
    altezza_auto_cam = 3;
    cam.transform.position = new Vector3(x1,altezza_auto_cam,z1);
-   px=(360-auto_ry[num])*0.017453292f; //x*Mathf.PI/180;
+   px=(360-auto_ry[num])*Mathf.Deg2Rad;
    val_coseno = Mathf.Cos(px);  val_seno= Mathf.Sin(px);
    posx=auto_x[num];
    posz=auto_z[num];
@@ -332,7 +332,7 @@ public virtual void gestione_cam0(int num)
 
 int b = camera_tipo;
 
-   px=(90-auto_ry[num])*0.017453292f; //x*Mathf.PI/180;
+   px=(90-auto_ry[num])*Mathf.Deg2Rad;
    //RIFERIMENTO AUTO
    px0=auto_x[num]-Mathf.Cos(px)*(12+(10+auto_velo[num]*16));
    pz0=auto_z[num]-Mathf.Sin(px)*(12+(10+auto_velo[num]*16));
@@ -342,7 +342,7 @@ int b = camera_tipo;
    
    rad=Mathf.Atan2(px,pz);
    dis=Mathf.Sqrt(px*px+pz*pz);
-   cam_rif=rad*57.29578f; //360/(3.14159*2);
+   cam_rif=rad*Mathf.Rad2Deg;
    modulo(cam_rif,360);
    cam_rif=v_float;
    modulo(ang_rota_camera,360);
@@ -363,7 +363,7 @@ int b = camera_tipo;
 	if (px < 3) px = 3;
 	ang_rota_camera = ang_rota_camera +px;
    }
-   px=(90-ang_rota_camera)*0.017453292f; //x*Mathf.PI/180;
+   px=(90-ang_rota_camera)*Mathf.Deg2Rad;
    val_coseno = Mathf.Cos(px);  val_seno= Mathf.Sin(px);
     float vel_ritardo_camera3 =dis/(5);
     px_cam=px_cam+(val_coseno*vel_ritardo_camera3);
@@ -385,7 +385,7 @@ int b = camera_tipo;
 	if (valore_cam_verde4 > 26) valore_cam_verde4 = 26;
 	altezza_auto_cam = valore_cam_verde4 * 0.30f + 3;
     cam.transform.position = new Vector3(x1,altezza_auto_cam + (8+auto_velo[num]*32),z1);
-    px=(360-auto_ry[num])*0.017453292f; //x*Mathf.PI/180;
+    px=(360-auto_ry[num])*Mathf.Deg2Rad;
     val_coseno = Mathf.Cos(px);  val_seno= Mathf.Sin(px);
     posx=auto_x[num];
     posz=auto_z[num];
@@ -403,7 +403,7 @@ public virtual void gestione_cam1(int num)
 		if (valore_cam_verde2 > 26) valore_cam_verde2 = 26;
 float x1;
 float z1;
-  px=(90-auto_ry[num])*0.017453292f; //x*Mathf.PI/180;
+  px=(90-auto_ry[num])*Mathf.Deg2Rad;
    //RIFERIMENTO AUTO
    px0=auto_x[num]-Mathf.Cos(px)*(30+auto_velo[num]*6);
    pz0=auto_z[num]-Mathf.Sin(px)*(30+auto_velo[num]*6);
@@ -413,7 +413,7 @@ float z1;
    
    rad=Mathf.Atan2(px,pz);
    dis=Mathf.Sqrt(px*px+pz*pz);
-   cam_rif=rad*57.29578f; //360/(3.14159*2);
+   cam_rif=rad*Mathf.Rad2Deg;
    modulo(cam_rif,360);
    cam_rif=v_float;
    modulo(ang_rota_camera,360);
@@ -434,7 +434,7 @@ float z1;
 	if (px < 3) px = 3;
 	ang_rota_camera = ang_rota_camera +px;
    }
-   px=(90-ang_rota_camera)*0.017453292f; //x*Mathf.PI/180;
+   px=(90-ang_rota_camera)*Mathf.Deg2Rad;
    val_coseno = Mathf.Cos(px);  val_seno= Mathf.Sin(px);
    float vel_ritardo_camera3 = dis / 5;
    px_cam=px_cam+(val_coseno*vel_ritardo_camera3);
@@ -443,7 +443,7 @@ float z1;
    z1=pz_cam;
    altezza_punto(x1 + 140, z1 + 140);
    cam.transform.position = new Vector3(x1,60+auto_velo[num]*5,z1);
-   px=(360-auto_ry[num])*0.017453292f; //x*Mathf.PI/180;
+   px=(360-auto_ry[num])*Mathf.Deg2Rad;
    val_coseno = Mathf.Cos(px);  val_seno= Mathf.Sin(px);
    posx=auto_x[num];
    posz=auto_z[num];
@@ -451,7 +451,7 @@ float z1;
 }
 public virtual void gestione_cam_test(int num) 
 {
-px=(90-auto_ry[num])*0.017453292f; //x*Mathf.PI/180;
+px=(90-auto_ry[num])*Mathf.Deg2Rad;
 px_cam3=auto_x[num]-Mathf.Cos(px)*15;
 py_cam3=3;
 pz_cam3=auto_z[num]-Mathf.Sin(px)*15;
@@ -472,7 +472,7 @@ cam.transform.LookAt(new Vector3(auto_x[num],1,auto_z[num])); //sguardo//<-- ROT
 }
 public virtual void gestione_cam_pc(int num) 
 {
-rad = (-auto_ry[num] - 90)*0.017453292f;
+rad = (-auto_ry[num] - 90)*Mathf.Deg2Rad;
 v_cos = Mathf.Sin(rad);
 v_sin = Mathf.Cos(rad);
 posx = auto_x[num];
@@ -551,7 +551,7 @@ public virtual void gestione_cam_interno(int num)
 
 int b = camera_tipo;
 
-   px=(90-auto_ry[num])*0.017453292f; //x*Mathf.PI/180;
+   px=(90-auto_ry[num])*Mathf.Deg2Rad;
    //RIFERIMENTO AUTO
    v_float=3.8f;
    altezza_auto_cam=2;

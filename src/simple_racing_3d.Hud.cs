@@ -29,7 +29,7 @@ public partial class simple_racing_3d : MonoBehaviour
             frames_2d = 0;
         frames_2d = 0;
         numero = 0;
-        v_float = (180 - ruota_ry[0]) * 0.0174532925f;
+        v_float = (180 - ruota_ry[0]) * Mathf.Deg2Rad;
         v_cos = Mathf.Cos(v_float);
         v_sin = Mathf.Sin(v_float);
         // Converts overlay units to screen pixels against a 768-pixel reference height. For
@@ -581,7 +581,7 @@ public partial class simple_racing_3d : MonoBehaviour
             frames_2d = 0;
         frames_2d = 0;
         numero = 0;
-        v_float = (180 - ruota_ry[0]) * 0.0174532925f;
+        v_float = (180 - ruota_ry[0]) * Mathf.Deg2Rad;
         v_cos = Mathf.Cos(v_float);
         v_sin = Mathf.Sin(v_float);
         v_float = (risoluzione_y / 768f) * 10.002f;

@@ -603,13 +603,13 @@ public partial class simple_racing_3d : MonoBehaviour
 			xx = linea_x [ n2 + 1 ] - linea_x [ n2 ];
 			zz = linea_z [ n2 + 1 ] - linea_z [ n2 ];
 			rad3 = 3.14f - Mathf.Atan2(xx, zz);
-			float f = rad * 57.29578f;
-			float g = rad3 * 57.29578f;
+			float f = rad * Mathf.Rad2Deg;
+			float g = rad3 * Mathf.Rad2Deg;
 			AngleDifference(g, f);
-			px = auto_ry [ num ] * 0.017453292f;
+			px = auto_ry [ num ] * Mathf.Deg2Rad;
 			rotazione_y [ num ] = rotazione_y [ num ] + v_float / 80f;
 			auto_ry [ num ] = auto_ry [ num ] + rotazione_y [ num ];
-			px0 = auto_ry [ num ] * 0.017453292f;
+			px0 = auto_ry [ num ] * Mathf.Deg2Rad;
 			rotateasse(num, px0);
 			dist_punto_retta_mnz(auto_x [ num ], auto_z [ num ], linea_x [ n2 ], linea_z [ n2 ], linea_x [ n2 + 1 ], linea_z [ n2 + 1 ]);
 			// 1000 acts as "no distance found". If nothing is smaller, spo keeps its previous
@@ -707,8 +707,8 @@ public partial class simple_racing_3d : MonoBehaviour
 			zz = linea_z [ n2 + 1 ] - linea_z [ n2 ];
 			// This border direction is also the push direction used below.
 			rad3 = 3.14f - Mathf.Atan2(xx, zz);
-			float f = rad * 57.29578f;
-			float g = rad3 * 57.29578f;
+			float f = rad * Mathf.Rad2Deg;
+			float g = rad3 * Mathf.Rad2Deg;
 			AngleDifference(g, f);
 			spo = Mathf.Abs(auto_velo [ num ]) * 0.35f;
 			spo += 0.05f;

@@ -133,7 +133,7 @@ public partial class simple_racing_3d : MonoBehaviour
             for (; this.nk <= this.numero_auto; this.nk++) this.gestione_ia(this.nk);
             this.n = 0;
             // The heading converts to radians as (90 - ry) * π/180. For example, ry = 0 gives π/2.
-            for (; this.n <= this.numero_auto; this.rotateasse(this.n, this.px0), this.n++) this.px0 = (90 - this.auto_ry[this.n]) * 0.017453292f;
+            for (; this.n <= this.numero_auto; this.rotateasse(this.n, this.px0), this.n++) this.px0 = (90 - this.auto_ry[this.n]) * Mathf.Deg2Rad;
             // CONTROLLO INTERNO PISTA AVANZATO;
             for (int i = 0; i <= 5; i++)
             {
@@ -726,8 +726,8 @@ public partial class simple_racing_3d : MonoBehaviour
         }
         this.rotazione_y[0] = this.rotazione_y[0] * 0.9f;
         this.auto_ry[0] = this.auto_ry[0] + this.rotazione_y[0];
-        this.px0 = (90 - this.auto_ry[0] + 90) * 0.017453292f;
-        this.px = (90 - this.auto_ry[0]) * 0.017453292f;
+        this.px0 = (90 - this.auto_ry[0] + 90) * Mathf.Deg2Rad;
+        this.px = (90 - this.auto_ry[0]) * Mathf.Deg2Rad;
         // A wheel angle above 7 degrees uses the cornering drag factor, auto_proprieta[1].
         // Otherwise the straight-line factor, auto_proprieta[2], applies.
         if (!(Mathf.Abs(this.ruota_ry[0]) <= 7)) this.auto_velo[0] = this.auto_velo[0] * this.auto_proprieta[1];

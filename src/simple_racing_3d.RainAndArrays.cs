@@ -98,7 +98,7 @@ public partial class simple_racing_3d : MonoBehaviour
 				dimer = 7.35f;
 				// Degrees to radians (pi/180). The angle is negated before cos/sin so the quad's
 				// top edge spans ±7.35 across the stored yaw.
-				v_float = -pioggia_vry[ n ] * 0.017453292f;
+				v_float = -pioggia_vry[ n ] * Mathf.Deg2Rad;
 				v_cos = Mathf.Cos( v_float );
 				v_sin = Mathf.Sin( v_float );
 				px0 = posx + ( dimer * v_cos );
