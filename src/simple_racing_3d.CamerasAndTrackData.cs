@@ -113,29 +113,27 @@ if (valore_aum_rota > mmax) valore_aum_rota = mmax;
 
 public virtual void gestione_audio_auto(int num) 
 {
-bool e = true;
-float b = 0.4f+tipo_anni*0.15f;
+float pitch_base = 0.4f+tipo_anni*0.15f;
 tempo_cambio_audio=tempo_cambio_audio-1;
-float c = auto_velo[cam_auto] - accelerazione_tempo;
 vol = auto_velo[cam_auto] - 0.004f;
-if (auto_audio[cam_auto].isPlaying == e) {
+if (auto_audio[cam_auto].isPlaying) {
     vol2 = vol * vol;
     if (vol2 > 0.8f) vol2 = 0.8f;
     // While uscita_menu is 1 or 2, all engine sounds are muted.
     if (uscita_menu > 0 && uscita_menu < 3) vol2 = 0;
     auto_audio[cam_auto].volume = vol2 * 0.25f;
-	float d=auto_velo[cam_auto]*75;
+	float velocita=auto_velo[cam_auto]*75;
 	// Speeds between the listed bands set no pitch, so the previous pitch holds there. This gives
 	// hysteresis between gears.
-	if (d < 40) auto_audio[cam_auto].pitch = (0.8f*b);
-	if (d >= 50 && d < 60) auto_audio[cam_auto].pitch = (0.9f*b);
-	if (d >= 70 && d < 80) auto_audio[cam_auto].pitch = (0.95f*b);
-	if (d >= 90) auto_audio[cam_auto].pitch = (1*b);
+	if (velocita < 40) auto_audio[cam_auto].pitch = (0.8f*pitch_base);
+	if (velocita >= 50 && velocita < 60) auto_audio[cam_auto].pitch = (0.9f*pitch_base);
+	if (velocita >= 70 && velocita < 80) auto_audio[cam_auto].pitch = (0.95f*pitch_base);
+	if (velocita >= 90) auto_audio[cam_auto].pitch = (1*pitch_base);
 }
-if (auto_audio[10].isPlaying==e) 
+if (auto_audio[10].isPlaying) 
 { 
 auto_audio[10].volume=vol*0.3f;
-auto_audio[10].pitch=1*b;
+auto_audio[10].pitch=1*pitch_base;
 auto_audio[0].volume=0;
 } 
 if (auto_velo[cam_auto] >= 0.001f && !auto_audio[cam_auto].isPlaying) auto_audio[cam_auto].Play();
@@ -161,7 +159,7 @@ vol=((1-dis/30)*auto_velo[n]-0.1f)*0.35f;
 if(vol<0) vol=0;
 vol2 = vol;
 if (uscita_menu > 0 && uscita_menu < 3) vol2 = 0;
-    if (auto_audio[n].isPlaying==e)
+    if (auto_audio[n].isPlaying)
     {
     
     auto_audio[n].volume=vol2;
@@ -169,7 +167,7 @@ if (uscita_menu > 0 && uscita_menu < 3) vol2 = 0;
     // A silent car is started muted, so from the next frame on only its volume changes.
     auto_audio[n].Play();
     auto_audio[n].volume=0;
-    auto_audio[n].pitch=1*b;
+    auto_audio[n].pitch=1*pitch_base;
     
     }
 }
@@ -274,8 +272,6 @@ mesh.vertices=Myvertices;
 public virtual void gestione_cam2(int num) 
 {
 
-int b = camera_tipo;
-
    px=(90-auto_ry[num])*Mathf.Deg2Rad;
    //RIFERIMENTO AUTO
    px0=auto_x[num]-Mathf.Cos(px)*(12);
@@ -329,8 +325,6 @@ int b = camera_tipo;
 }
 public virtual void gestione_cam0(int num) 
 {
-
-int b = camera_tipo;
 
    px=(90-auto_ry[num])*Mathf.Deg2Rad;
    //RIFERIMENTO AUTO
@@ -549,8 +543,6 @@ cam.transform.LookAt(new Vector3(posx,0,posz)); //sguardo//<-- ROTAZIONE!!!
 public virtual void gestione_cam_interno(int num) 
 {
 
-int b = camera_tipo;
-
    px=(90-auto_ry[num])*Mathf.Deg2Rad;
    //RIFERIMENTO AUTO
    v_float=3.8f;
@@ -671,8 +663,8 @@ if (n == legame_rallentamento || legami_ia_1[n] > -1 || n == legame_rallentament
 		v_float = 0;
 		v_float2 = 0;
 		}
-int_ia_x[(int)(n + au * 100)]=int_ia_xi[n] + v_float;
-int_ia_z[(int)(n + au * 100)]=int_ia_zi[n] + v_float2;
+int_ia_x[n + au * 100]=int_ia_xi[n] + v_float;
+int_ia_z[n + au * 100]=int_ia_zi[n] + v_float2;
 }
 }
 }

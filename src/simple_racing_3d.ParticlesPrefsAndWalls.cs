@@ -131,11 +131,11 @@ public partial class simple_racing_3d : MonoBehaviour
 	/// </summary>
 	public virtual  void  aggiorna_mesh_particelle ()
 	{
-		MeshFilter b = ((MeshFilter) mesh_particelle.GetComponent(typeof(MeshFilter)));
-		Mesh c = b.mesh;
-		Vector3[] d = c.vertices;
-		Vector3[] e = new Vector3[d.Length];
-		Vector2[] f = new Vector2[d.Length];
+		MeshFilter filter = ((MeshFilter) mesh_particelle.GetComponent(typeof(MeshFilter)));
+		Mesh mesh = filter.mesh;
+		Vector3[] vertici = mesh.vertices;
+		Vector3[] newVertices = new Vector3[vertici.Length];
+		Vector2[] newUV = new Vector2[vertici.Length];
 		// The texture is an 8 × 8 atlas, each cell 0.125 wide.
 		dimex = 0.125f;
 		numero = 0;
@@ -203,17 +203,17 @@ public partial class simple_racing_3d : MonoBehaviour
 				}
 				dimer = particella_dime [ n ];
 				dimerz = dimer;
-				e [ pp ] = new Vector3(dimer + posx, posy, -dimerz + posz);
-				e [ pp + 3 ] = new Vector3(dimer + posx, posy, dimerz + posz);
+				newVertices [ pp ] = new Vector3(dimer + posx, posy, -dimerz + posz);
+				newVertices [ pp + 3 ] = new Vector3(dimer + posx, posy, dimerz + posz);
 				// The -x edge sits slightly lower, tilting the flat quad.
-				e [ pp + 2 ] = new Vector3(-dimer + posx, posy - 0.02f, dimerz + posz);
-				e [ pp + 1 ] = new Vector3(-dimer + posx, posy - 0.03f, -dimerz + posz);
+				newVertices [ pp + 2 ] = new Vector3(-dimer + posx, posy - 0.02f, dimerz + posz);
+				newVertices [ pp + 1 ] = new Vector3(-dimer + posx, posy - 0.03f, -dimerz + posz);
 				// The 0.02 and 0.98 insets keep sampling inside the cell so neighbouring atlas
 				// cells do not bleed in.
-				f [ pp ] = new Vector2((vx + 0.98f) * dimex, (vy + 0.02f) * dimex);
-				f [ pp + 3 ] = new Vector2((vx + 0.98f) * dimex, (vy + 0.98f) * dimex);
-				f [ pp + 2 ] = new Vector2((vx + 0.02f) * dimex, (vy + 0.98f) * dimex);
-				f [ pp + 1 ] = new Vector2((vx + 0.02f) * dimex, (vy + 0.02f) * dimex);
+				newUV [ pp ] = new Vector2((vx + 0.98f) * dimex, (vy + 0.02f) * dimex);
+				newUV [ pp + 3 ] = new Vector2((vx + 0.98f) * dimex, (vy + 0.98f) * dimex);
+				newUV [ pp + 2 ] = new Vector2((vx + 0.02f) * dimex, (vy + 0.98f) * dimex);
+				newUV [ pp + 1 ] = new Vector2((vx + 0.02f) * dimex, (vy + 0.02f) * dimex);
 				numero++;
 				if ( numero > 380 )
 				{
@@ -222,8 +222,8 @@ public partial class simple_racing_3d : MonoBehaviour
 			}
 		}
 		// Both arrays match the existing vertex count, so the mesh accepts them.
-		c.uv = f;
-		c.vertices = e;
+		mesh.uv = newUV;
+		mesh.vertices = newVertices;
 	}
 	
 	public virtual  void  particelle_coll (int  num  )
@@ -243,15 +243,15 @@ public partial class simple_racing_3d : MonoBehaviour
 		posz = tzp2 [ 0 ];
 		if ( !(Mathf.Abs(auto_velo [ 0 ]) < 0.05f) )
 		{
-			for ( int b = 0; b <= 3; b++)
+			for ( int ruota = 0; ruota <= 3; ruota++)
 			{
-				posx = txp2 [ b ];
-				posz = tzp2 [ b ];
-				if ( in_pista [ b ] == 0 )
+				posx = txp2 [ ruota ];
+				posz = tzp2 [ ruota ];
+				if ( in_pista [ ruota ] == 0 )
 				{
 					attiva_particella(0, 0f, 0, posx, -0.4f, posz, 0.2f, 1f);
 				}
-				if ( temporale == 1 && in_pista [ b ] == 1 )
+				if ( temporale == 1 && in_pista [ ruota ] == 1 )
 				{
 					attiva_particella(0, 0f, 0, posx + UnityEngine.Random.Range(-0.1f, 0.1f), -0.4f, posz + UnityEngine.Random.Range(-0.1f, 0.1f), 0.2f, 1f);
 				}
@@ -265,10 +265,10 @@ public partial class simple_racing_3d : MonoBehaviour
 			{
 				if ( !(auto_velo [ nk ] <= 0.1f) )
 				{
-					for ( int c = 0; c <= 3; c++)
+					for ( int ruota = 0; ruota <= 3; ruota++)
 					{
-						posx = txp2 [ c + nk * 5 ];
-						posz = tzp2 [ c + nk * 5 ];
+						posx = txp2 [ ruota + nk * 5 ];
+						posz = tzp2 [ ruota + nk * 5 ];
 						attiva_particella(0, 0f, 0, posx, -0.4f, posz, 0.2f, 1f);
 					}
 				}
@@ -555,8 +555,9 @@ public partial class simple_racing_3d : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Tests each car edge (corner d to d+1) against every candidate segment and averages all hit
-	/// points. e keeps the last segment hit, and that segment decides the push direction.
+	/// Tests each car edge (corner vertice to vertice+1) against every candidate segment and
+	/// averages all hit points. ultimo_segmento keeps the last segment hit, and that segment decides
+	/// the push direction.
 	/// </summary>
 	public virtual  void  controllo_intersezione_limiti555 (int  num  )
 	{
@@ -569,23 +570,23 @@ public partial class simple_racing_3d : MonoBehaviour
 		inte2 = 0;
 		dis = 0;
 		n2 = 0;
-		float c;
-		int d;
-		float e = default(float );
+		float segmento;
+		int vertice;
+		float ultimo_segmento = 0;
 		while ( n2 <= numero_pre_coll [ num ] )
 		{
-			c = linea_codice [ n2 * 2 + num * 100 ];
+			segmento = linea_codice [ n2 * 2 + num * 100 ];
 			n = 0;
 			while ( n <= 3 )
 			{
-				d = num * 5 + n;
-				intersezione_mnz_retta(tx2 [ d ], tz2 [ d ], tx2 [ d + 1 ], tz2 [ d + 1 ], linea_x [ (int) c ], linea_z [ (int) c ], linea_x [ (int) (c + 1) ], linea_z [ (int) (c + 1) ]);
+				vertice = num * 5 + n;
+				intersezione_mnz_retta(tx2 [ vertice ], tz2 [ vertice ], tx2 [ vertice + 1 ], tz2 [ vertice + 1 ], linea_x [ (int) segmento ], linea_z [ (int) segmento ], linea_x [ (int) (segmento + 1) ], linea_z [ (int) (segmento + 1) ]);
 				if ( inte == 1 )
 				{
 					inte2 += 1;
 					media_x += xi;
 					media_z += zi;
-					e = c;
+					ultimo_segmento = segmento;
 				}
 				n++;
 			}
@@ -596,16 +597,14 @@ public partial class simple_racing_3d : MonoBehaviour
 			punto_intersezione_x = media_x / inte2;
 			punto_intersezione_z = media_z / inte2;
 			particelle_coll(num);
-			n2 = (int) e;
+			n2 = (int) ultimo_segmento;
 			xx = auto_x [ num ] - punto_intersezione_x;
 			zz = auto_z [ num ] - punto_intersezione_z;
 			rad = 1.57f - Mathf.Atan2(xx, zz);
 			xx = linea_x [ n2 + 1 ] - linea_x [ n2 ];
 			zz = linea_z [ n2 + 1 ] - linea_z [ n2 ];
 			rad3 = 3.14f - Mathf.Atan2(xx, zz);
-			float f = rad * Mathf.Rad2Deg;
-			float g = rad3 * Mathf.Rad2Deg;
-			AngleDifference(g, f);
+			AngleDifference(rad3 * Mathf.Rad2Deg, rad * Mathf.Rad2Deg);
 			px = auto_ry [ num ] * Mathf.Deg2Rad;
 			rotazione_y [ num ] = rotazione_y [ num ] + v_float / 80f;
 			auto_ry [ num ] = auto_ry [ num ] + rotazione_y [ num ];
@@ -614,21 +613,21 @@ public partial class simple_racing_3d : MonoBehaviour
 			dist_punto_retta_mnz(auto_x [ num ], auto_z [ num ], linea_x [ n2 ], linea_z [ n2 ], linea_x [ n2 + 1 ], linea_z [ n2 + 1 ]);
 			// 1000 acts as "no distance found". If nothing is smaller, spo keeps its previous
 			// value.
-			float h = 1000;
+			float distanza_minima = 1000;
 			nkk = 0;
 			while ( nkk <= 3 )
 			{
 				dist_punto_retta_mnz(tx2 [ nkk + num * 5 ], tz2 [ nkk + num * 5 ], linea_x [ n2 ], linea_z [ n2 ], linea_x [ n2 + 1 ], linea_z [ n2 + 1 ]);
-				if ( !(distanza_punto_retta >= h) )
+				if ( !(distanza_punto_retta >= distanza_minima) )
 				{
-					h = distanza_punto_retta;
+					distanza_minima = distanza_punto_retta;
 				}
 				nkk++;
 			}
-			if ( !(Mathf.Abs(h) >= 1000) )
+			if ( !(Mathf.Abs(distanza_minima) >= 1000) )
 			{
 				// Pushes out by the deepest corner's distance plus 1%.
-				spo = Mathf.Abs(h * 1.01f);
+				spo = Mathf.Abs(distanza_minima * 1.01f);
 			}
 			auto_x [ num ] = auto_x [ num ] + Mathf.Cos(rad3) * spo;
 			auto_z [ num ] = auto_z [ num ] + Mathf.Sin(rad3) * spo;
@@ -672,23 +671,23 @@ public partial class simple_racing_3d : MonoBehaviour
 		inte2 = 0;
 		dis = 0;
 		n2 = 0;
-		float c;
-		int d;
-		float e = default(float );
+		float segmento;
+		int vertice;
+		float ultimo_segmento = 0;
 		while ( n2 <= numero_pre_coll [ num ] )
 		{
-			c = linea_codice [ n2 * 2 + num * 100 ];
+			segmento = linea_codice [ n2 * 2 + num * 100 ];
 			n = 0;
 			while ( n <= 3 )
 			{
-				d = num * 5 + n;
-				intersezione_mnz_retta(tx2 [ d ], tz2 [ d ], tx2 [ d + 1 ], tz2 [ d + 1 ], linea_x [ (int) c ], linea_z [ (int) c ], linea_x [ (int) (c + 1) ], linea_z [ (int) (c + 1) ]);
+				vertice = num * 5 + n;
+				intersezione_mnz_retta(tx2 [ vertice ], tz2 [ vertice ], tx2 [ vertice + 1 ], tz2 [ vertice + 1 ], linea_x [ (int) segmento ], linea_z [ (int) segmento ], linea_x [ (int) (segmento + 1) ], linea_z [ (int) (segmento + 1) ]);
 				if ( inte == 1 )
 				{
 					inte2 += 1;
 					media_x += xi;
 					media_z += zi;
-					e = c;
+					ultimo_segmento = segmento;
 				}
 				n++;
 			}
@@ -699,7 +698,7 @@ public partial class simple_racing_3d : MonoBehaviour
 			punto_intersezione_x = media_x / inte2;
 			punto_intersezione_z = media_z / inte2;
 			particelle_coll(num);
-			n2 = (int) e;
+			n2 = (int) ultimo_segmento;
 			xx = auto_x [ num ] - punto_intersezione_x;
 			zz = auto_z [ num ] - punto_intersezione_z;
 			rad = 1.57f - Mathf.Atan2(xx, zz);
@@ -707,9 +706,7 @@ public partial class simple_racing_3d : MonoBehaviour
 			zz = linea_z [ n2 + 1 ] - linea_z [ n2 ];
 			// This border direction is also the push direction used below.
 			rad3 = 3.14f - Mathf.Atan2(xx, zz);
-			float f = rad * Mathf.Rad2Deg;
-			float g = rad3 * Mathf.Rad2Deg;
-			AngleDifference(g, f);
+			AngleDifference(rad3 * Mathf.Rad2Deg, rad * Mathf.Rad2Deg);
 			spo = Mathf.Abs(auto_velo [ num ]) * 0.35f;
 			spo += 0.05f;
 			auto_x [ num ] = x_old;
@@ -806,16 +803,16 @@ public partial class simple_racing_3d : MonoBehaviour
 		if ( attiva_calcolo_scia [ num ] >= 0 )
 		{
 			aum_scia = 0;
-			for ( int b = 0; b <= 199; b++)
+			for ( int slot = 0; slot <= 199; slot++)
 			{
-				scia_attiva [ b ] = scia_attiva [ b ] - 1;
+				scia_attiva [ slot ] = scia_attiva [ slot ] - 1;
 			}
-			for ( int c = 0; c <= 199; c++)
+			for ( int slot = 0; slot <= 199; slot++)
 			{
-				if ( !(scia_attiva [ c ] > 0) )
+				if ( !(scia_attiva [ slot ] > 0) )
 				{
-					aum_scia = c;
-					c = 10000;
+					aum_scia = slot;
+					slot = 10000;
 				}
 			}
 			// With no expired slot, slot 198 is overwritten.
@@ -873,8 +870,8 @@ public partial class simple_racing_3d : MonoBehaviour
 					scia_attiva [ aum_scia + 1 ] = tempo_max_scia;
 					xx = scia_sxa [ v_int ] - scia_sxa [ v_int - 1 ];
 					zz = scia_sza [ v_int ] - scia_sza [ v_int - 1 ];
-					float d = xx * xx + zz * zz;
-					if ( d > 10 || !(d >= 0.01f) )
+					float distanza_quadrata = xx * xx + zz * zz;
+					if ( distanza_quadrata > 10 || !(distanza_quadrata >= 0.01f) )
 					{
 						scia_attiva [ aum_scia ] = -1;
 					}
