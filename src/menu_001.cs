@@ -234,16 +234,16 @@ pagina_scroll = tipo_anni;
 spostamento = 1;
 spostamento_xm = (-60) * tipo_anni + 20;
 }
-int c = PlayerPrefs.GetInt("premi_ads_volte");
+int ads_volte = PlayerPrefs.GetInt("premi_ads_volte");
 comprato_ads = PlayerPrefs.GetInt("comprato_ads");
-if (c == 1 && comprato_ads == 0) 
+if (ads_volte == 1 && comprato_ads == 0) 
 {
 PlayerPrefs.SetInt("premi_ads", 1);
 Debug.Log("entra ads");
 }
-c = 1 - c;
-PlayerPrefs.SetInt("premi_ads_volte", c);
-Debug.Log("ads_volte " + c);
+ads_volte = 1 - ads_volte;
+PlayerPrefs.SetInt("premi_ads_volte", ads_volte);
+Debug.Log("ads_volte " + ads_volte);
 }
 public virtual void controllo_risoluzione()
 {
@@ -332,7 +332,7 @@ touch_y[n] = -1000;
 n++;
 }
 }
-int c;
+int pagina_scroll_prima;
 if (spostamento == 0)
 {
 if (auto_iphone == 0)
@@ -369,7 +369,7 @@ if (auto_iphone == 1)
 {
 if (touch_xo[0] <= 0 || touch_x[0] <= 0)
 {
-c = pagina_scroll;
+pagina_scroll_prima = pagina_scroll;
 if (che_pagina == 1 || che_pagina == 3 || che_pagina == 4)
 {
 if (-aum_velo3 > aum_velo2)
@@ -455,7 +455,7 @@ pagina_scroll = 1;
 spostamento = Mathf.Sign(spostamento_xm + pagina_scroll * spostamento_scroll);
 }
 }
-if (spostamento != 0 && c != pagina_scroll && effetti_disattivo == 0) GetComponent<AudioSource>().PlayOneShot(effetti[1]);
+if (spostamento != 0 && pagina_scroll_prima != pagina_scroll && effetti_disattivo == 0) GetComponent<AudioSource>().PlayOneShot(effetti[1]);
 }
 else
 {

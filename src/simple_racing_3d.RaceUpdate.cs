@@ -654,7 +654,6 @@ public partial class simple_racing_3d : MonoBehaviour
             }
             if (this.controllo_tipo == 1)
             {
-                this.v_float2 = 0;
                 this.v_float2 = Input.acceleration.x;
                 if (!(this.v_float2 <= 1)) this.v_float2 = 1;
                 if (!(this.v_float2 >= -1)) this.v_float2 = -1;
@@ -706,9 +705,7 @@ public partial class simple_racing_3d : MonoBehaviour
         if (!(this.auto_sx[0] <= 0.35f * this.ts)) this.auto_sx[0] = 0.35f * this.ts;
         if (!(this.auto_sx[0] >= -0.35f * this.ts)) this.auto_sx[0] = -0.35f * this.ts;
         // for audio effect;
-        float val;
-        val = default(float);
-        val = 0.15f;
+        float val = 0.15f;
         // A tyre sound plays when slip exceeds 0.15 * ts. It is held back for 60 frames between
         // plays and needs a speed above 0.25.
         if (Mathf.Abs(this.auto_sx[0]) > val * this.ts || !(Mathf.Abs(this.auto_velo[0]) >= 0.1f))

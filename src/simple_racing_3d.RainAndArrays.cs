@@ -67,11 +67,11 @@ public partial class simple_racing_3d : MonoBehaviour
 	/// </summary>
 	public virtual void aggiorna_mesh_pioggia_verticale()
 	{
-		MeshFilter a = ( MeshFilter ) mesh_pioggia_verticale.GetComponent( typeof( MeshFilter ) );
-		Mesh aa = a.mesh;
-		var array = aa.vertices;
-		var nuovi = new Vector3[ array.Length ];
-		var nuovo = new Vector2[ array.Length ];
+		MeshFilter filter = ( MeshFilter ) mesh_pioggia_verticale.GetComponent( typeof( MeshFilter ) );
+		Mesh mesh = filter.mesh;
+		var vertici = mesh.vertices;
+		var nuovi = new Vector3[ vertici.Length ];
+		var nuovi_uv = new Vector2[ vertici.Length ];
 		dimex = 1f;
 		numero = 0;
 		
@@ -79,12 +79,12 @@ public partial class simple_racing_3d : MonoBehaviour
 		{
 			if( ! ( pioggia_vattiva[ n ] <= 0 ) )
 			{
-				// Each call drops a streak by 2 units. Spawned at y 10, it goes inactive after six
+				// Each call drops filter streak by 2 units. Spawned at y 10, it goes inactive after six
 				// calls, when y first falls below zero (10, 8, ... 0, then -2).
 				pioggia_vy[ n ] = pioggia_vy[ n ] - 2f;
 				if( ! ( pioggia_vy[ n ] >= 0 ) )
 				{
-					// The quad is still written this pass, so a streak is drawn once more at its
+					// The quad is still written this pass, so filter streak is drawn once more at its
 					// last position before the slot is freed.
 					pioggia_vattiva[ n ] = 0;
 				}
@@ -113,32 +113,32 @@ public partial class simple_racing_3d : MonoBehaviour
 				nuovi[ pp + 1 ] = new Vector3( px1, posy + 30, pz1 );
 				// UVs are inset 0.02 from each edge of the texture, presumably to avoid bleeding
 				// at the borders.
-				nuovo[ pp ] = new Vector2( ( vx + 0.98f ) * dimex, ( vy + 0.02f ) * dimex );
-				nuovo[ pp + 3 ] = new Vector2( ( vx + 0.98f ) * dimex, ( vy + 0.98f ) * dimex );
-				nuovo[ pp + 2 ] = new Vector2( ( vx + 0.02f ) * dimex, ( vy + 0.98f ) * dimex );
-				nuovo[ pp + 1 ] = new Vector2( ( vx + 0.02f ) * dimex, ( vy + 0.02f ) * dimex );
+				nuovi_uv[ pp ] = new Vector2( ( vx + 0.98f ) * dimex, ( vy + 0.02f ) * dimex );
+				nuovi_uv[ pp + 3 ] = new Vector2( ( vx + 0.98f ) * dimex, ( vy + 0.98f ) * dimex );
+				nuovi_uv[ pp + 2 ] = new Vector2( ( vx + 0.02f ) * dimex, ( vy + 0.98f ) * dimex );
+				nuovi_uv[ pp + 1 ] = new Vector2( ( vx + 0.02f ) * dimex, ( vy + 0.02f ) * dimex );
 				numero++;
 			}
 		}
 		
 		// The UVs are assigned before the vertices. Both arrays have the mesh's vertex count, so
 		// the lengths agree whichever is set first.
-		aa.uv = nuovo;
-		aa.vertices = nuovi;
+		mesh.uv = nuovi_uv;
+		mesh.vertices = nuovi;
 	}
 	
 	/// <summary>
 	/// Ages the drops of slots 0..250 and rebuilds the drop mesh from them, four vertices per slot
 	/// at index n*4, as aggiorna_mesh_pioggia_verticale does for the streaks. A drop lives 15
-	/// calls; pioggia_f is its frame in a 4 x 4 atlas.
+	/// calls; pioggia_f is its frame in filter 4 x 4 atlas.
 	/// </summary>
 	public virtual void aggiorna_mesh_pioggia()
 	{
-		MeshFilter a = ( MeshFilter ) mesh_pioggia.GetComponent( typeof( MeshFilter ) );
-		Mesh aa = a.mesh;
-		var array = aa.vertices;
-		var nuovi = new Vector3[ array.Length ];
-		var nuovo = new Vector2[ array.Length ];
+		MeshFilter filter = ( MeshFilter ) mesh_pioggia.GetComponent( typeof( MeshFilter ) );
+		Mesh mesh = filter.mesh;
+		var vertici = mesh.vertices;
+		var nuovi = new Vector3[ vertici.Length ];
+		var nuovi_uv = new Vector2[ vertici.Length ];
 		dimex = 0.25f;
 		numero = 0;
 		
@@ -159,16 +159,16 @@ public partial class simple_racing_3d : MonoBehaviour
 				nuovi[ pp + 1 ] = new Vector3( posx + dimer, posy, posz - dimer );
 				nuovi[ pp + 2 ] = new Vector3( posx - dimer, posy, posz + dimer );
 				nuovi[ pp + 3 ] = new Vector3( posx + dimer, posy, posz + dimer );
-				nuovo[ pp ] = new Vector2( ( vx + 0.02f ) * dimex, ( vy + 0.02f ) * dimex );
-				nuovo[ pp + 1 ] = new Vector2( ( vx + 0.98f ) * dimex, ( vy + 0.02f ) * dimex );
-				nuovo[ pp + 2 ] = new Vector2( ( vx + 0.02f ) * dimex, ( vy + 0.98f ) * dimex );
-				nuovo[ pp + 3 ] = new Vector2( ( vx + 0.98f ) * dimex, ( vy + 0.98f ) * dimex );
+				nuovi_uv[ pp ] = new Vector2( ( vx + 0.02f ) * dimex, ( vy + 0.02f ) * dimex );
+				nuovi_uv[ pp + 1 ] = new Vector2( ( vx + 0.98f ) * dimex, ( vy + 0.02f ) * dimex );
+				nuovi_uv[ pp + 2 ] = new Vector2( ( vx + 0.02f ) * dimex, ( vy + 0.98f ) * dimex );
+				nuovi_uv[ pp + 3 ] = new Vector2( ( vx + 0.98f ) * dimex, ( vy + 0.98f ) * dimex );
 				numero++;
 			}
 		}
 		
-		aa.uv = nuovo;
-		aa.vertices = nuovi;
+		mesh.uv = nuovi_uv;
+		mesh.vertices = nuovi;
 	}
 	
 	/// <summary>
