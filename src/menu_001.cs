@@ -178,46 +178,46 @@ read_anim(5,"menu/car0");
 read_anim(6,"menu/loading0");
 read_anim(7,"menu/sfondo_moltiplica0");
 read_anim(8,"menu/linea_bianca0");
-object_animate[0] = (GameObject) Instantiate((GameObject) Resources.Load("quad3", typeof(GameObject)));
+object_animate[0] = (GameObject) Instantiate(Resources.Load("quad3", typeof(GameObject)));
 object_animate[0].GetComponent<Renderer>().sharedMaterial =(Material) Resources.Load("menu/Materials/menu_00", typeof(Material));//crea materiale da file esterno, per generare Texture!
 create_static_object(0);
 aumento_anim++;
 play_anim(0,0,aumento_anim,0,7,0,120,1);
-object_animate[1] = (GameObject) Instantiate((GameObject) Resources.Load("quad3", typeof(GameObject)));
+object_animate[1] = (GameObject) Instantiate(Resources.Load("quad3", typeof(GameObject)));
 object_animate[1].GetComponent<Renderer>().sharedMaterial =(Material) Resources.Load("menu/Materials/controllo"+lingua, typeof(Material));//crea materiale da file esterno, per generare Texture!
 create_static_object(1);
 aumento_anim++;
 play_anim(1,0,aumento_anim,0,7,0,20,1);
-object_animate[2] = (GameObject) Instantiate((GameObject) Resources.Load("quad3", typeof(GameObject)));
+object_animate[2] = (GameObject) Instantiate(Resources.Load("quad3", typeof(GameObject)));
 object_animate[2].GetComponent<Renderer>().sharedMaterial =(Material) Resources.Load("menu/Materials/sfondo0", typeof(Material));//crea materiale da file esterno, per generare Texture!
 create_static_object(2);
 aumento_anim++;
 play_anim(2,1,aumento_anim,0,7,0,980,1);
 object_animate[2].GetComponent<Renderer>().sharedMaterial.renderQueue = 2800;
-object_animate[3] = (GameObject) Instantiate((GameObject) Resources.Load("quad3", typeof(GameObject)));
+object_animate[3] = (GameObject) Instantiate(Resources.Load("quad3", typeof(GameObject)));
 object_animate[3].GetComponent<Renderer>().sharedMaterial =(Material) Resources.Load("menu/Materials/anni0", typeof(Material));//crea materiale da file esterno, per generare Texture!
 create_static_object(3);
 aumento_anim++;
 play_anim(3,1,aumento_anim,0,7,0,0,1);
-object_animate[4] = (GameObject) Instantiate((GameObject) Resources.Load("quad3", typeof(GameObject)));
+object_animate[4] = (GameObject) Instantiate(Resources.Load("quad3", typeof(GameObject)));
 create_static_object(4);
 aumento_anim++;
 play_anim(4,1,aumento_anim,0,7,0,0,1);
-object_animate[5] = (GameObject) Instantiate((GameObject) Resources.Load("quad3", typeof(GameObject)));
+object_animate[5] = (GameObject) Instantiate(Resources.Load("quad3", typeof(GameObject)));
 create_static_object(5);
 aumento_anim++;
 play_anim(5,1,aumento_anim,0,7,0,0,0.5f);
-object_animate[6] = (GameObject) Instantiate((GameObject) Resources.Load("quad3", typeof(GameObject)));
+object_animate[6] = (GameObject) Instantiate(Resources.Load("quad3", typeof(GameObject)));
 object_animate[6].GetComponent<Renderer>().sharedMaterial =(Material) Resources.Load("menu/Materials/loading0", typeof(Material));//crea materiale da file esterno, per generare Texture!
 create_static_object(6);
 aumento_anim++;
 play_anim(6,1,aumento_anim,0,7,0,0,0.5f);
-object_animate[7] = (GameObject) Instantiate((GameObject) Resources.Load("quad3", typeof(GameObject)));
+object_animate[7] = (GameObject) Instantiate(Resources.Load("quad3", typeof(GameObject)));
 object_animate[7].GetComponent<Renderer>().sharedMaterial =(Material) Resources.Load("menu/Materials/sfondo_moltiplica0", typeof(Material));//crea materiale da file esterno, per generare Texture!
 create_static_object(7);
 aumento_anim++;
 play_anim(7,1,aumento_anim,0,7,0,0,0.5f);
-object_animate[8] = (GameObject) Instantiate((GameObject) Resources.Load("quad3", typeof(GameObject)));
+object_animate[8] = (GameObject) Instantiate(Resources.Load("quad3", typeof(GameObject)));
 object_animate[8].GetComponent<Renderer>().sharedMaterial =(Material) Resources.Load("menu/Materials/linea_bianca0", typeof(Material));//crea materiale da file esterno, per generare Texture!
 create_static_object(8);
 aumento_anim++;
@@ -1156,7 +1156,7 @@ premuto_pulsante = -1;
 rilascio2 = 0;
 if (anim_mode_start[num] >= max_frames_import[num]) anim_mode_start[num] = max_frames_import[num];
 if (anim_mode_finish[num] >= max_frames_import[num]) anim_mode_finish[num] = max_frames_import[num];
-frames_anim[num] =(float) start;
+frames_anim[num] = start;
 }
 }
 public virtual void read_data_pre_anim(int num,string path2) 
@@ -1299,11 +1299,11 @@ if (frames_anim[num] > anim_mode_finish[num])
 {
 if (anim_mode[num] == 1)
 {
-frames_anim[num] =(float) anim_mode_start[num];
+frames_anim[num] = anim_mode_start[num];
 }
 else
 {
-frames_anim[num] =(float) anim_mode_finish[num];
+frames_anim[num] = anim_mode_finish[num];
 }
 }
 frames =(int) frames_anim[num];
@@ -1729,13 +1729,13 @@ n++;
 n = 0;
 while(n <= 199)
 {
-PlayerPrefs.SetFloat("sblocco_" + n, (float) sblocco[n]);
+PlayerPrefs.SetFloat("sblocco_" + n, sblocco[n]);
 n++;
 }
 n = 0;
 while(n <= 19)
 {
-PlayerPrefs.SetFloat("codice_sblocco_" + n, (float) codice_sblocco[n]);
+PlayerPrefs.SetFloat("codice_sblocco_" + n, codice_sblocco[n]);
 n++;
 }
 n = 0;
@@ -1747,7 +1747,7 @@ n++;
 n = 0;
 while(n <= 99)
 {
-PlayerPrefs.SetFloat("vinto_gara_" + n, (float) vinto_gara[n]);
+PlayerPrefs.SetFloat("vinto_gara_" + n, vinto_gara[n]);
 n++;
 }
 }

@@ -67,7 +67,7 @@ public partial class simple_racing_3d : MonoBehaviour {
 		// taken relative to the point (px, pz) in the XZ plane, and the scaled sum is stored in
 		// v_float3. The constant is fixed, so the result only matches the true height for
 		// triangles whose doubled XZ area fits that factor.
-		v_float3 = -(0.12755102f * (float)(y1 * ((x2 - px) * (z3 - pz) - (x3 - px) * (z2 - pz)) + y2 * ((x3 - px) * (z1 - pz) - (x1 - px) * (z3 - pz)) + y3 * ((x1 - px) * (z2 - pz) - (x2 - px) * (z1 - pz))));
+		v_float3 = -(0.12755102f * (y1 * ((x2 - px) * (z3 - pz) - (x3 - px) * (z2 - pz)) + y2 * ((x3 - px) * (z1 - pz) - (x1 - px) * (z3 - pz)) + y3 * ((x1 - px) * (z2 - pz) - (x2 - px) * (z1 - pz))));
 		
 		
 		
@@ -119,10 +119,10 @@ public partial class simple_racing_3d : MonoBehaviour {
 		// displayed as 01 15 432.
 		v_int = (int) (tempo2);
 		millesimi = (int) ((tempo2 - v_int) * 1000);
-		minuti = (int) (v_int / 60);
+		minuti = v_int / 60;
 		secondi = v_int - minuti * 60;
 		
-		somma = (int) (minuti);
+		somma = minuti;
 		
 		// Minutes are capped at 99 so the string never exceeds the two digit slots.
 		if (somma > 99) {
@@ -165,7 +165,7 @@ public partial class simple_racing_3d : MonoBehaviour {
 		}
 		
 		
-		somma = (int) (millesimi);
+		somma = millesimi;
 		
 		if (somma > 999) {
 			
@@ -208,10 +208,10 @@ public partial class simple_racing_3d : MonoBehaviour {
 		
 		v_int = (int) (tempo2);
 		millesimi = (int) ((tempo2 - v_int) * 1000);
-		minuti = (int) (v_int / 60);
+		minuti = v_int / 60;
 		secondi = v_int - minuti * 60;
 		
-		somma = (int) (minuti);
+		somma = minuti;
 		
 		if (somma > 99) {
 			
@@ -251,7 +251,7 @@ public partial class simple_racing_3d : MonoBehaviour {
 		}
 		
 		
-		somma = (int) (millesimi);
+		somma = millesimi;
 		
 		if (somma > 999) {
 			
@@ -291,10 +291,10 @@ public partial class simple_racing_3d : MonoBehaviour {
 		
 		v_int = (int) (tempo2);
 		millesimi = (int) ((tempo2 - v_int) * 1000);
-		minuti = (int) (v_int / 60);
+		minuti = v_int / 60;
 		secondi = v_int - minuti * 60;
 		
-		somma = (int) (minuti);
+		somma = minuti;
 		
 		if (somma > 99) {
 			
@@ -334,7 +334,7 @@ public partial class simple_racing_3d : MonoBehaviour {
 		}
 		
 		
-		somma = (int) (millesimi);
+		somma = millesimi;
 		
 		if (somma > 999) {
 			
@@ -369,10 +369,10 @@ public partial class simple_racing_3d : MonoBehaviour {
 		
 		v_int = (int) (tempo2);
 		millesimi = (int) ((tempo2 - v_int) * 1000);
-		minuti = (int) (v_int / 60);
+		minuti = v_int / 60;
 		secondi = v_int - minuti * 60;
 		
-		somma = (int) (minuti);
+		somma = minuti;
 		
 		if (somma > 99) {
 			
@@ -412,7 +412,7 @@ public partial class simple_racing_3d : MonoBehaviour {
 		}
 		
 		
-		somma = (int) (millesimi);
+		somma = millesimi;
 		
 		if (somma > 999) {
 			

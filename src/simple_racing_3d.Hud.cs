@@ -354,24 +354,24 @@ public partial class simple_racing_3d : MonoBehaviour
             if ((h == 123) || (h == 139))
                 if (h == 123)
                 {
-                    v[0 + (numero * 4)] = new Vector3(posx_umx + (vertex[v_int + 0] * scale_umx), vertex[v_int + 4] + posx_umz, (float)0);
+                    v[0 + (numero * 4)] = new Vector3(posx_umx + (vertex[v_int + 0] * scale_umx), vertex[v_int + 4] + posx_umz, 0);
                     v[1 + (numero * 4)] = new Vector3(posx_umx + (vertex[v_int + 0] * scale_umx) + (caricamento * 1.024f), vertex[v_int + 5] + posx_umz, 0);
-                    v[2 + (numero * 4)] = new Vector3(posx_umx + (vertex[v_int + 2] * scale_umx), vertex[v_int + 6] + posx_umz, (float)0);
+                    v[2 + (numero * 4)] = new Vector3(posx_umx + (vertex[v_int + 2] * scale_umx), vertex[v_int + 6] + posx_umz, 0);
                     v[3 + (numero * 4)] = new Vector3(posx_umx + (vertex[v_int + 0] * scale_umx) + (caricamento * 1.024f), vertex[v_int + 7] + posx_umz, 0);
                 }
                 else
                 {
-                    v[0 + (numero * 4)] = new Vector3(posx_umx + (vertex[v_int + 0] * scale_umx), vertex[v_int + 4] + posx_umz, (float)0);
+                    v[0 + (numero * 4)] = new Vector3(posx_umx + (vertex[v_int + 0] * scale_umx), vertex[v_int + 4] + posx_umz, 0);
                     v[1 + (numero * 4)] = new Vector3(posx_umx + (vertex[v_int + 0] * scale_umx) + ((200 - attiva_pit_stop[0]) * 0.175f), vertex[v_int + 5] + posx_umz, 0);
-                    v[2 + (numero * 4)] = new Vector3(posx_umx + (vertex[v_int + 2] * scale_umx), vertex[v_int + 6] + posx_umz, (float)0);
+                    v[2 + (numero * 4)] = new Vector3(posx_umx + (vertex[v_int + 2] * scale_umx), vertex[v_int + 6] + posx_umz, 0);
                     v[3 + (numero * 4)] = new Vector3(posx_umx + (vertex[v_int + 0] * scale_umx) + ((200 - attiva_pit_stop[0]) * 0.175f), vertex[v_int + 7] + posx_umz, 0);
                 }
             else
             {
-                v[0 + (numero * 4)] = new Vector3(posx_umx + (vertex[v_int + 0] * scale_umx), vertex[v_int + 4] + posx_umz, (float)0);
-                v[1 + (numero * 4)] = new Vector3(posx_umx + (vertex[v_int + 1] * scale_umx), vertex[v_int + 5] + posx_umz, (float)0);
-                v[2 + (numero * 4)] = new Vector3(posx_umx + (vertex[v_int + 2] * scale_umx), vertex[v_int + 6] + posx_umz, (float)0);
-                v[3 + (numero * 4)] = new Vector3(posx_umx + (vertex[v_int + 3] * scale_umx), vertex[v_int + 7] + posx_umz, (float)0);
+                v[0 + (numero * 4)] = new Vector3(posx_umx + (vertex[v_int + 0] * scale_umx), vertex[v_int + 4] + posx_umz, 0);
+                v[1 + (numero * 4)] = new Vector3(posx_umx + (vertex[v_int + 1] * scale_umx), vertex[v_int + 5] + posx_umz, 0);
+                v[2 + (numero * 4)] = new Vector3(posx_umx + (vertex[v_int + 2] * scale_umx), vertex[v_int + 6] + posx_umz, 0);
+                v[3 + (numero * 4)] = new Vector3(posx_umx + (vertex[v_int + 3] * scale_umx), vertex[v_int + 7] + posx_umz, 0);
             }
             // Records the tap rectangle as two corners in screen pixels: index h*2 for the
             // top-left and h*2+1 for the bottom-right. The offsets 51.2 and 38.4 are half of 102.4
@@ -632,17 +632,17 @@ public partial class simple_racing_3d : MonoBehaviour
                 scale_umx = scale_um;
             if ((h == 123))
             {
-                v[0 + (numero * 4)] = new Vector3(posx_umx + (vertex[v_int + 0] * scale_umx), vertex[v_int + 4] + posx_umz, (float)0);
+                v[0 + (numero * 4)] = new Vector3(posx_umx + (vertex[v_int + 0] * scale_umx), vertex[v_int + 4] + posx_umz, 0);
                 v[1 + (numero * 4)] = new Vector3(posx_umx + (vertex[v_int + 0] * scale_umx) + (caricamento * 1.024f), vertex[v_int + 5] + posx_umz, 0);
-                v[2 + (numero * 4)] = new Vector3(posx_umx + (vertex[v_int + 2] * scale_umx), vertex[v_int + 6] + posx_umz, (float)0);
+                v[2 + (numero * 4)] = new Vector3(posx_umx + (vertex[v_int + 2] * scale_umx), vertex[v_int + 6] + posx_umz, 0);
                 v[3 + (numero * 4)] = new Vector3(posx_umx + (vertex[v_int + 0] * scale_umx) + (caricamento * 1.024f), vertex[v_int + 7] + posx_umz, 0);
             }
             else
             {
-                v[0 + (numero * 4)] = new Vector3(posx_umx + (vertex[v_int + 0] * scale_umx), vertex[v_int + 4] + posx_umz, (float)0);
-                v[1 + (numero * 4)] = new Vector3(posx_umx + (vertex[v_int + 1] * scale_umx), vertex[v_int + 5] + posx_umz, (float)0);
-                v[2 + (numero * 4)] = new Vector3(posx_umx + (vertex[v_int + 2] * scale_umx), vertex[v_int + 6] + posx_umz, (float)0);
-                v[3 + (numero * 4)] = new Vector3(posx_umx + (vertex[v_int + 3] * scale_umx), vertex[v_int + 7] + posx_umz, (float)0);
+                v[0 + (numero * 4)] = new Vector3(posx_umx + (vertex[v_int + 0] * scale_umx), vertex[v_int + 4] + posx_umz, 0);
+                v[1 + (numero * 4)] = new Vector3(posx_umx + (vertex[v_int + 1] * scale_umx), vertex[v_int + 5] + posx_umz, 0);
+                v[2 + (numero * 4)] = new Vector3(posx_umx + (vertex[v_int + 2] * scale_umx), vertex[v_int + 6] + posx_umz, 0);
+                v[3 + (numero * 4)] = new Vector3(posx_umx + (vertex[v_int + 3] * scale_umx), vertex[v_int + 7] + posx_umz, 0);
             }
             rif_u0 = vertex[v_int + 12];
             rif_u1 = vertex[v_int + 13];

@@ -601,9 +601,9 @@ public partial class simple_racing_3d : MonoBehaviour
 		  // With tipo_anni from 0 to 4 the folder ends in F1_60 to F1_100. The brake prefab uses
 		  // the same number, so both must stay in step.
 		  percorso_auto = "Racing_Cars_Pack/F1_" + (60 + (tipo_anni * 10)) + "/";
-		  auto_3d[0] = (GameObject) Instantiate((GameObject) Resources.Load(percorso_auto + "auto_no_ruote_" + tipo_auto, typeof(GameObject)));
+		  auto_3d[0] = (GameObject) Instantiate(Resources.Load(percorso_auto + "auto_no_ruote_" + tipo_auto, typeof(GameObject)));
 		  auto_3d[0].GetComponent<Animation>().Play("idle");
-		  auto_freno_3d[0] = (GameObject) Instantiate((GameObject) Resources.Load("Racing_Cars_Pack/freno_auto_" + (60 + (tipo_anni * 10)), typeof(GameObject)));
+		  auto_freno_3d[0] = (GameObject) Instantiate(Resources.Load("Racing_Cars_Pack/freno_auto_" + (60 + (tipo_anni * 10)), typeof(GameObject)));
 		  auto_freno_3d[0].transform.parent = auto_3d[0].transform;
 		}
     // Step 32 + n loads AI car n, so cars 1 to 7 load at steps 33 to 39 while numero_auto is 7.
@@ -614,22 +614,22 @@ public partial class simple_racing_3d : MonoBehaviour
     while (n <= numero_auto) {
       if (caricamento == 32 + n) {
         if (n == 1) {
-          auto_3d[n] = (GameObject) Instantiate((GameObject) Resources.Load(percorso_auto + "auto_no_ruote_0", typeof(GameObject)));
+          auto_3d[n] = (GameObject) Instantiate(Resources.Load(percorso_auto + "auto_no_ruote_0", typeof(GameObject)));
         }
         if (n == 2 || n == 3) {
-          auto_3d[n] = (GameObject) Instantiate((GameObject) Resources.Load(percorso_auto + "auto_no_ruote_1", typeof(GameObject)));
+          auto_3d[n] = (GameObject) Instantiate(Resources.Load(percorso_auto + "auto_no_ruote_1", typeof(GameObject)));
         }
         if (n == 4 || n == 5) {
-          auto_3d[n] = (GameObject) Instantiate((GameObject) Resources.Load(percorso_auto + "auto_no_ruote_2", typeof(GameObject)));
+          auto_3d[n] = (GameObject) Instantiate(Resources.Load(percorso_auto + "auto_no_ruote_2", typeof(GameObject)));
         }
         if (n == 6 || n == 7) {
-          auto_3d[n] = (GameObject) Instantiate((GameObject) Resources.Load(percorso_auto + "auto_no_ruote_3", typeof(GameObject)));
+          auto_3d[n] = (GameObject) Instantiate(Resources.Load(percorso_auto + "auto_no_ruote_3", typeof(GameObject)));
         }
         if (n == 8 || n == 9) {
-          auto_3d[n] = (GameObject) Instantiate((GameObject) Resources.Load(percorso_auto + "auto_no_ruote_0", typeof(GameObject)));
+          auto_3d[n] = (GameObject) Instantiate(Resources.Load(percorso_auto + "auto_no_ruote_0", typeof(GameObject)));
         }
         // The brake prefab is parented to its car so it moves with the body.
-        auto_freno_3d[n] = (GameObject) Instantiate((GameObject) Resources.Load("Racing_Cars_Pack/freno_auto_" + (60 + (tipo_anni * 10)), typeof(GameObject)));
+        auto_freno_3d[n] = (GameObject) Instantiate(Resources.Load("Racing_Cars_Pack/freno_auto_" + (60 + (tipo_anni * 10)), typeof(GameObject)));
         auto_freno_3d[n].transform.parent = auto_3d[n].transform;
       }
       n++;
@@ -684,10 +684,10 @@ public partial class simple_racing_3d : MonoBehaviour
     k = 0;
     while (k <= numero_auto) {
       if (caricamento == 50 + k) {
-        ruota_mesh[0 + k * 4] = (GameObject) Instantiate((GameObject) Resources.Load(percorso_auto + "ruota_davanti_sinistra", typeof(GameObject)));
-        ruota_mesh[1 + k * 4] = (GameObject) Instantiate((GameObject) Resources.Load(percorso_auto + "ruota_davanti_destra", typeof(GameObject)));
-        ruota_mesh[2 + k * 4] = (GameObject) Instantiate((GameObject) Resources.Load(percorso_auto + "ruota_dietro_sinistra", typeof(GameObject)));
-        ruota_mesh[3 + k * 4] = (GameObject) Instantiate((GameObject) Resources.Load(percorso_auto + "ruota_dietro_destra", typeof(GameObject)));
+        ruota_mesh[0 + k * 4] = (GameObject) Instantiate(Resources.Load(percorso_auto + "ruota_davanti_sinistra", typeof(GameObject)));
+        ruota_mesh[1 + k * 4] = (GameObject) Instantiate(Resources.Load(percorso_auto + "ruota_davanti_destra", typeof(GameObject)));
+        ruota_mesh[2 + k * 4] = (GameObject) Instantiate(Resources.Load(percorso_auto + "ruota_dietro_sinistra", typeof(GameObject)));
+        ruota_mesh[3 + k * 4] = (GameObject) Instantiate(Resources.Load(percorso_auto + "ruota_dietro_destra", typeof(GameObject)));
         ruota_mesh[0 + k * 4].transform.parent = auto_3d[k].transform;
         ruota_mesh[1 + k * 4].transform.parent = auto_3d[k].transform;
         ruota_mesh[2 + k * 4].transform.parent = auto_3d[k].transform;
@@ -703,7 +703,7 @@ public partial class simple_racing_3d : MonoBehaviour
     }
     if (caricamento == 60)
     {
-		  albero_3d = (GameObject) Instantiate((GameObject) Resources.Load("pista_" + numero_livello + "/albero_3d", typeof(GameObject)));
+		  albero_3d = (GameObject) Instantiate(Resources.Load("pista_" + numero_livello + "/albero_3d", typeof(GameObject)));
 		  // The scenery is flipped on x, together with the other track pieces scaled by -1.
 		  albero_3d.transform.localScale = new Vector3(-1, 1, 1);
 		}
@@ -714,26 +714,26 @@ public partial class simple_racing_3d : MonoBehaviour
 		    // always gets sky 1, because the next check replaces this one.
 		    if (auto_iphone == 0 || (auto_iphone == 1 && android_attivo == 0)) {
 		      v_int = (int) Random.Range(0.0f, 3.99f);
-		      cielo = (GameObject) Instantiate((GameObject) Resources.Load("cielo/cielo" + v_int, typeof(GameObject)));
+		      cielo = (GameObject) Instantiate(Resources.Load("cielo/cielo" + v_int, typeof(GameObject)));
 		    }
 		    if (android_attivo == 1) {
-		      cielo = (GameObject) Instantiate((GameObject) Resources.Load("cielo/cielo1", typeof(GameObject)));
+		      cielo = (GameObject) Instantiate(Resources.Load("cielo/cielo1", typeof(GameObject)));
 		    }
 		  } else {
 		    // During a storm sky 4 is always used.
-		    cielo = (GameObject) Instantiate((GameObject) Resources.Load("cielo/cielo4", typeof(GameObject)));
+		    cielo = (GameObject) Instantiate(Resources.Load("cielo/cielo4", typeof(GameObject)));
 		  }
 		  cielo.transform.position = new Vector3(0, 45, 0);
 		  cielo.transform.localScale = new Vector3(2.8f, 0.75f, 2.8f);
 		}
     if (caricamento == 62)
     {
-		  albero_piatto = (GameObject) Instantiate((GameObject) Resources.Load("pista_" + numero_livello + "/albero_piatto", typeof(GameObject)));
+		  albero_piatto = (GameObject) Instantiate(Resources.Load("pista_" + numero_livello + "/albero_piatto", typeof(GameObject)));
 		  albero_piatto.transform.localScale = new Vector3(-1, 1, 1);
 		}
     if (caricamento == 64)
     {
-		  base_ex = (GameObject) Instantiate((GameObject) Resources.Load("pista_" + numero_livello + "/base_ex", typeof(GameObject)));
+		  base_ex = (GameObject) Instantiate(Resources.Load("pista_" + numero_livello + "/base_ex", typeof(GameObject)));
 		  base_ex.transform.localScale = new Vector3(-1, 1, 1);
 		}
     // Step 86 runs after step 80 in the order of steps, even though it is written before the 67 to
@@ -741,67 +741,67 @@ public partial class simple_racing_3d : MonoBehaviour
     // which is what levels outside 0 to 7 get.
     if (caricamento == 86)
     {
-		  bidoni = (GameObject) Instantiate((GameObject) Resources.Load("pista_" + numero_livello + "/bidoni", typeof(GameObject)));
+		  bidoni = (GameObject) Instantiate(Resources.Load("pista_" + numero_livello + "/bidoni", typeof(GameObject)));
 		  bidoni.transform.localScale = new Vector3(-1, 1, 1);
 		  numero_folla = -1;
 		  if (numero_livello == 0) {
 		    // All crowd prefabs come from the pista_0 folder, whatever the level.
-		    folla_pista[0] = (GameObject) Instantiate((GameObject) Resources.Load("pista_0/folla_pista0", typeof(GameObject)));
+		    folla_pista[0] = (GameObject) Instantiate(Resources.Load("pista_0/folla_pista0", typeof(GameObject)));
 		    numero_folla = 0;
 		  }
 		  if (numero_livello == 1) {
-		    folla_pista[0] = (GameObject) Instantiate((GameObject) Resources.Load("pista_0/folla_pista2", typeof(GameObject)));
-		    folla_pista[1] = (GameObject) Instantiate((GameObject) Resources.Load("pista_0/folla_pista3", typeof(GameObject)));
-		    folla_pista[2] = (GameObject) Instantiate((GameObject) Resources.Load("pista_0/folla_pista4", typeof(GameObject)));
-		    folla_pista[3] = (GameObject) Instantiate((GameObject) Resources.Load("pista_0/folla_pista5", typeof(GameObject)));
-		    folla_pista[4] = (GameObject) Instantiate((GameObject) Resources.Load("pista_0/folla_pista6", typeof(GameObject)));
+		    folla_pista[0] = (GameObject) Instantiate(Resources.Load("pista_0/folla_pista2", typeof(GameObject)));
+		    folla_pista[1] = (GameObject) Instantiate(Resources.Load("pista_0/folla_pista3", typeof(GameObject)));
+		    folla_pista[2] = (GameObject) Instantiate(Resources.Load("pista_0/folla_pista4", typeof(GameObject)));
+		    folla_pista[3] = (GameObject) Instantiate(Resources.Load("pista_0/folla_pista5", typeof(GameObject)));
+		    folla_pista[4] = (GameObject) Instantiate(Resources.Load("pista_0/folla_pista6", typeof(GameObject)));
 		    numero_folla = 4;
 		  }
 		  if (numero_livello == 2) {
-		    folla_pista[0] = (GameObject) Instantiate((GameObject) Resources.Load("pista_0/folla_pista7", typeof(GameObject)));
-		    folla_pista[1] = (GameObject) Instantiate((GameObject) Resources.Load("pista_0/folla_pista8", typeof(GameObject)));
-		    folla_pista[2] = (GameObject) Instantiate((GameObject) Resources.Load("pista_0/folla_pista9", typeof(GameObject)));
-		    folla_pista[3] = (GameObject) Instantiate((GameObject) Resources.Load("pista_0/folla_pista10", typeof(GameObject)));
-		    folla_pista[4] = (GameObject) Instantiate((GameObject) Resources.Load("pista_0/folla_pista11", typeof(GameObject)));
+		    folla_pista[0] = (GameObject) Instantiate(Resources.Load("pista_0/folla_pista7", typeof(GameObject)));
+		    folla_pista[1] = (GameObject) Instantiate(Resources.Load("pista_0/folla_pista8", typeof(GameObject)));
+		    folla_pista[2] = (GameObject) Instantiate(Resources.Load("pista_0/folla_pista9", typeof(GameObject)));
+		    folla_pista[3] = (GameObject) Instantiate(Resources.Load("pista_0/folla_pista10", typeof(GameObject)));
+		    folla_pista[4] = (GameObject) Instantiate(Resources.Load("pista_0/folla_pista11", typeof(GameObject)));
 		    numero_folla = 4;
 		  }
 		  if (numero_livello == 3) {
-		    folla_pista[0] = (GameObject) Instantiate((GameObject) Resources.Load("pista_0/folla_pista12", typeof(GameObject)));
-		    folla_pista[1] = (GameObject) Instantiate((GameObject) Resources.Load("pista_0/folla_pista13", typeof(GameObject)));
-		    folla_pista[2] = (GameObject) Instantiate((GameObject) Resources.Load("pista_0/folla_pista14", typeof(GameObject)));
-		    folla_pista[3] = (GameObject) Instantiate((GameObject) Resources.Load("pista_0/folla_pista15", typeof(GameObject)));
+		    folla_pista[0] = (GameObject) Instantiate(Resources.Load("pista_0/folla_pista12", typeof(GameObject)));
+		    folla_pista[1] = (GameObject) Instantiate(Resources.Load("pista_0/folla_pista13", typeof(GameObject)));
+		    folla_pista[2] = (GameObject) Instantiate(Resources.Load("pista_0/folla_pista14", typeof(GameObject)));
+		    folla_pista[3] = (GameObject) Instantiate(Resources.Load("pista_0/folla_pista15", typeof(GameObject)));
 		    numero_folla = 3;
 		  }
 		  if (numero_livello == 4) {
-		    folla_pista[0] = (GameObject) Instantiate((GameObject) Resources.Load("pista_0/folla_pista16", typeof(GameObject)));
-		    folla_pista[1] = (GameObject) Instantiate((GameObject) Resources.Load("pista_0/folla_pista17", typeof(GameObject)));
-		    folla_pista[2] = (GameObject) Instantiate((GameObject) Resources.Load("pista_0/folla_pista18", typeof(GameObject)));
-		    folla_pista[3] = (GameObject) Instantiate((GameObject) Resources.Load("pista_0/folla_pista19", typeof(GameObject)));
+		    folla_pista[0] = (GameObject) Instantiate(Resources.Load("pista_0/folla_pista16", typeof(GameObject)));
+		    folla_pista[1] = (GameObject) Instantiate(Resources.Load("pista_0/folla_pista17", typeof(GameObject)));
+		    folla_pista[2] = (GameObject) Instantiate(Resources.Load("pista_0/folla_pista18", typeof(GameObject)));
+		    folla_pista[3] = (GameObject) Instantiate(Resources.Load("pista_0/folla_pista19", typeof(GameObject)));
 		    numero_folla = 3;
 		  }
 		  if (numero_livello == 5) {
-		    folla_pista[0] = (GameObject) Instantiate((GameObject) Resources.Load("pista_0/folla_pista20", typeof(GameObject)));
-		    folla_pista[1] = (GameObject) Instantiate((GameObject) Resources.Load("pista_0/folla_pista21", typeof(GameObject)));
-		    folla_pista[2] = (GameObject) Instantiate((GameObject) Resources.Load("pista_0/folla_pista22", typeof(GameObject)));
-		    folla_pista[3] = (GameObject) Instantiate((GameObject) Resources.Load("pista_0/folla_pista23", typeof(GameObject)));
+		    folla_pista[0] = (GameObject) Instantiate(Resources.Load("pista_0/folla_pista20", typeof(GameObject)));
+		    folla_pista[1] = (GameObject) Instantiate(Resources.Load("pista_0/folla_pista21", typeof(GameObject)));
+		    folla_pista[2] = (GameObject) Instantiate(Resources.Load("pista_0/folla_pista22", typeof(GameObject)));
+		    folla_pista[3] = (GameObject) Instantiate(Resources.Load("pista_0/folla_pista23", typeof(GameObject)));
 		    numero_folla = 3;
 		  }
 		  if (numero_livello == 6) {
-		    folla_pista[0] = (GameObject) Instantiate((GameObject) Resources.Load("pista_0/folla_pista24", typeof(GameObject)));
-		    folla_pista[1] = (GameObject) Instantiate((GameObject) Resources.Load("pista_0/folla_pista25", typeof(GameObject)));
-		    folla_pista[2] = (GameObject) Instantiate((GameObject) Resources.Load("pista_0/folla_pista26", typeof(GameObject)));
+		    folla_pista[0] = (GameObject) Instantiate(Resources.Load("pista_0/folla_pista24", typeof(GameObject)));
+		    folla_pista[1] = (GameObject) Instantiate(Resources.Load("pista_0/folla_pista25", typeof(GameObject)));
+		    folla_pista[2] = (GameObject) Instantiate(Resources.Load("pista_0/folla_pista26", typeof(GameObject)));
 		    numero_folla = 2;
 		  }
 		  if (numero_livello == 7) {
-		    folla_pista[0] = (GameObject) Instantiate((GameObject) Resources.Load("pista_0/folla_pista27", typeof(GameObject)));
-		    folla_pista[1] = (GameObject) Instantiate((GameObject) Resources.Load("pista_0/folla_pista28", typeof(GameObject)));
-		    folla_pista[2] = (GameObject) Instantiate((GameObject) Resources.Load("pista_0/folla_pista29", typeof(GameObject)));
+		    folla_pista[0] = (GameObject) Instantiate(Resources.Load("pista_0/folla_pista27", typeof(GameObject)));
+		    folla_pista[1] = (GameObject) Instantiate(Resources.Load("pista_0/folla_pista28", typeof(GameObject)));
+		    folla_pista[2] = (GameObject) Instantiate(Resources.Load("pista_0/folla_pista29", typeof(GameObject)));
 		    numero_folla = 2;
 		  }
 		}
     if (caricamento == 67)
     {
-		  fusione_pista = (GameObject) Instantiate((GameObject) Resources.Load("pista_" + numero_livello + "/fusione_pista", typeof(GameObject)));
+		  fusione_pista = (GameObject) Instantiate(Resources.Load("pista_" + numero_livello + "/fusione_pista", typeof(GameObject)));
 		  fusione_pista.transform.localScale = new Vector3(-1, 1, 1);
 		}
     if (caricamento == 68)
@@ -811,7 +811,7 @@ public partial class simple_racing_3d : MonoBehaviour
     // different material.
     if (caricamento == 69)
     {
-		  base_sfondo = (GameObject) Instantiate((GameObject) Resources.Load("pista_" + numero_livello + "/base_altezza", typeof(GameObject)));
+		  base_sfondo = (GameObject) Instantiate(Resources.Load("pista_" + numero_livello + "/base_altezza", typeof(GameObject)));
 		  base_sfondo.transform.position = new Vector3(0, -0.15f, 0);
 		  base_sfondo.transform.localEulerAngles = new Vector3(0, 180, 0);
 		  base_sfondo.GetComponent<Renderer>().sharedMaterial = (Material) Resources.Load("pista_" + numero_livello + "/Materials/piano_sopra2", typeof(Material));
@@ -821,14 +821,14 @@ public partial class simple_racing_3d : MonoBehaviour
 		}
     if (caricamento == 70)
     {
-		  base_traccia = (GameObject) Instantiate((GameObject) Resources.Load("pista_" + numero_livello + "/base_altezza", typeof(GameObject)));
+		  base_traccia = (GameObject) Instantiate(Resources.Load("pista_" + numero_livello + "/base_altezza", typeof(GameObject)));
 		  base_traccia.transform.position = new Vector3(0, 0.095f, 0);
 		  base_traccia.transform.localEulerAngles = new Vector3(0, 180, 0);
 		  base_traccia.GetComponent<Renderer>().sharedMaterial = (Material) Resources.Load("pista_" + numero_livello + "/Materials/piano_sopra_traccia", typeof(Material));
 		}
     if (caricamento == 72)
     {
-		  base_ombra = (GameObject) Instantiate((GameObject) Resources.Load("pista_" + numero_livello + "/base_altezza", typeof(GameObject)));
+		  base_ombra = (GameObject) Instantiate(Resources.Load("pista_" + numero_livello + "/base_altezza", typeof(GameObject)));
 		  base_ombra.transform.position = new Vector3(0, 0.95f, 0);
 		  base_ombra.transform.localEulerAngles = new Vector3(0, 180, 0);
 		  base_ombra.GetComponent<Renderer>().sharedMaterial = (Material) Resources.Load("pista_" + numero_livello + "/Materials/pista_base", typeof(Material));
@@ -989,7 +989,7 @@ public partial class simple_racing_3d : MonoBehaviour
 		  // vertex is sized from dimensione_array_anim, so read_data_pre_anim has to run first.
 		  vertex = new float[dimensione_array_anim];
 		  read_anim(0, "menu/interfaccia_gioco" + lingua);
-		  object_animate[0] = (GameObject) Instantiate((GameObject) Resources.Load("quad3", typeof(GameObject)));
+		  object_animate[0] = (GameObject) Instantiate(Resources.Load("quad3", typeof(GameObject)));
 		  object_animate[0].GetComponent<Renderer>().sharedMaterial = (Material) Resources.Load("menu/Materials/interfaccia_gioco" + lingua, typeof(Material));
 		  create_static_object(0);
 		  object_animate[0].transform.parent = this.transform;
