@@ -9,8 +9,8 @@ public virtual void gestione_ingresso_pit_stop()
     px=pos_pitstop_x[che_pit_stop[0]]-auto_x[num];
 	pz=pos_pitstop_z[che_pit_stop[0]]-auto_z[num];
     
-	// Atan2(x,z) measures the angle from +z toward +x. Line 63 moves along 90-ry, and cos(90-ry)
-	// equals sin(ry), so the two conventions agree.
+	// Atan2(x,z) measures the angle from +z toward +x. The move at the end goes along 90-ry, and
+	// cos(90-ry) equals sin(ry), so the two conventions agree.
 	rad=Mathf.Atan2(px,pz);
     dis=Mathf.Sqrt(px*px+pz*pz);
     auto_rif[num]=rad*Mathf.Rad2Deg;
@@ -312,11 +312,9 @@ public virtual void gestione_cam2(int num)
    float vel_ritardo_camera3 =dis/4;
    px_cam=px_cam+(val_coseno*vel_ritardo_camera3);
    pz_cam=pz_cam+(val_seno*vel_ritardo_camera3);
-   float x1=px_cam;
-   float z1=pz_cam;
-   altezza_punto(x1 + 140, z1 + 140);
+   altezza_punto(px_cam + 140, pz_cam + 140);
    altezza_auto_cam = 3;
-   cam.transform.position = new Vector3(x1,altezza_auto_cam,z1);
+   cam.transform.position = new Vector3(px_cam,altezza_auto_cam,pz_cam);
    px=(360-auto_ry[num])*Mathf.Deg2Rad;
    val_coseno = Mathf.Cos(px);  val_seno= Mathf.Sin(px);
    posx=auto_x[num];
@@ -362,9 +360,7 @@ public virtual void gestione_cam0(int num)
     float vel_ritardo_camera3 =dis/(5);
     px_cam=px_cam+(val_coseno*vel_ritardo_camera3);
     pz_cam=pz_cam+(val_seno*vel_ritardo_camera3);
-    float x1=px_cam;
-    float z1=pz_cam;
-    altezza_punto(x1 + 140, z1 + 140);
+    altezza_punto(px_cam + 140, pz_cam + 140);
     altezza_auto_cam = 3;
 	// Maps world x and z into a 512-wide byte image. The 280 world units from -140 to 140 span 512
 	// pixels, so x=0 gives column 256.
@@ -378,7 +374,7 @@ public virtual void gestione_cam0(int num)
 	float valore_cam_verde4 = valore_cam_verde2 + altezza_cam2;
 	if (valore_cam_verde4 > 26) valore_cam_verde4 = 26;
 	altezza_auto_cam = valore_cam_verde4 * 0.30f + 3;
-    cam.transform.position = new Vector3(x1,altezza_auto_cam + (8+auto_velo[num]*32),z1);
+    cam.transform.position = new Vector3(px_cam,altezza_auto_cam + (8+auto_velo[num]*32),pz_cam);
     px=(360-auto_ry[num])*Mathf.Deg2Rad;
     val_coseno = Mathf.Cos(px);  val_seno= Mathf.Sin(px);
     posx=auto_x[num];
@@ -395,8 +391,6 @@ public virtual void gestione_cam1(int num)
 		if (valore_cam_verde2 < valore_cam_verde + v_float*1.1f) valore_cam_verde2 = valore_cam_verde2 - v_float;
 		if (valore_cam_verde2 > valore_cam_verde + v_float*1.1f) valore_cam_verde2 = valore_cam_verde2 - v_float;
 		if (valore_cam_verde2 > 26) valore_cam_verde2 = 26;
-float x1;
-float z1;
   px=(90-auto_ry[num])*Mathf.Deg2Rad;
    //RIFERIMENTO AUTO
    px0=auto_x[num]-Mathf.Cos(px)*(30+auto_velo[num]*6);
@@ -433,10 +427,8 @@ float z1;
    float vel_ritardo_camera3 = dis / 5;
    px_cam=px_cam+(val_coseno*vel_ritardo_camera3);
    pz_cam=pz_cam+(val_seno*vel_ritardo_camera3);
-   x1=px_cam;
-   z1=pz_cam;
-   altezza_punto(x1 + 140, z1 + 140);
-   cam.transform.position = new Vector3(x1,60+auto_velo[num]*5,z1);
+   altezza_punto(px_cam + 140, pz_cam + 140);
+   cam.transform.position = new Vector3(px_cam,60+auto_velo[num]*5,pz_cam);
    px=(360-auto_ry[num])*Mathf.Deg2Rad;
    val_coseno = Mathf.Cos(px);  val_seno= Mathf.Sin(px);
    posx=auto_x[num];
@@ -452,7 +444,7 @@ pz_cam3=auto_z[num]-Mathf.Sin(px)*15;
 px=px_cam3-px_cam;
 pz=pz_cam3-pz_cam;
 // 1.57 minus the compass angle from Atan2 roughly gives the trigonometric angle used by the cos
-// and sin on line 423.
+// and sin just below.
 rad = 1.57f-Mathf.Atan2(px,pz);
 dis=Mathf.Sqrt(px*px+pz*pz);
 val_coseno = Mathf.Cos(rad);  val_seno= Mathf.Sin(rad);
@@ -519,7 +511,7 @@ if (valore_cam_verde2 > valore_cam_verde + v_float*1.1f) valore_cam_verde2 = val
 altezza_cam=auto_velo[num]*coeff_cam_y;
 if (altezza_cam2 < altezza_cam)
 {
-// Rising closes a fifth of the gap per frame. Falling at line 489 closes the gap divided by 0.7,
+// Rising closes a fifth of the gap per frame. Falling, below, closes the gap divided by 0.7,
 // capped at 1.4, so the camera drops faster than it climbs.
 v_float=(altezza_cam2-altezza_cam)/5;
 altezza_cam2=altezza_cam2 - v_float;
